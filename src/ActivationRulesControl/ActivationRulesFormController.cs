@@ -1,0 +1,14 @@
+using AnalyzerInterface;
+using OrderEntryControls.ActivationRulesControl.Expr;
+using MarketDataEngine;
+using System.Windows.Forms;
+
+namespace OrderEntryControls.ActivationRulesControl
+{
+    /// <summary>
+    /// Has no members, so no code can call anything through it.
+    /// </summary>
+    class ActivationRulesFormController
+    {
+    }
+}
