@@ -27,7 +27,7 @@ namespace OrderEntryControls
         {
             // Only CLOSE disables duration, and every other action enables it. A null or non-enum
             // value makes the cast throw.
-            if ((PositionActionType) cevent.Value == PositionActionType.CLOSE)
+            if ((PositionActionType) cevent.Value == PositionActionType.Close)
                 cevent.Value = false;
             else
                 cevent.Value = true;

@@ -199,7 +199,7 @@ namespace OrderEntryControls
             // shows the signed quantity. The specific names use the absolute quantity.
             switch (leg.Side)
             {
-                case Side.BUY:
+                case Side.Buy:
                     if (leg.OpenClose == PositionOpenClose.Open)
                     {
                         ro.Name = string.Format("{0} {1} {2}", Resources.Buy2Open,
@@ -212,7 +212,7 @@ namespace OrderEntryControls
                                                     Math.Abs(leg.Quantity), leg.Description);
                         }
                     break;
-                case Side.SELL:
+                case Side.Sell:
                     if (leg.OpenClose == PositionOpenClose.Open)
                     {
                         ro.Name = string.Format("{0} {1} {2}", Resources.Sell2Open,

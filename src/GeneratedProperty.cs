@@ -824,14 +824,14 @@ namespace OrderEntryControls
             {
                 if (l.Quantity == 0)
                 {
-                    Status = Resources.InvalidlegQuantity;
+                    Status = string.Format(Resources.InvalidlegQuantity, l.Symbol);
                     AllowTrade = false;
                     return;
                 }
 
                 if (l.Side == Side.Undefined || l.Side == Side.Combo)
                 {
-                    Status = Resources.InvalidlegSide;
+                    Status = string.Format(Resources.InvalidlegSide, l.Symbol);
                     AllowTrade = false;
                     return;
                 }
@@ -839,7 +839,7 @@ namespace OrderEntryControls
                 if (l.InstrType != InstrumentType.Equity && l.InstrType != InstrumentType.Future && l.InstrType != InstrumentType.FutureOption
                     && l.InstrType != InstrumentType.Option && l.InstrType != InstrumentType.IndexOption && l.InstrType != InstrumentType.LEAP)
                 {
-                    Status = Resources.InvalidlegInstrumentType;
+                    Status = string.Format(Resources.InvalidlegInstrumentType, l.Symbol);
                     AllowTrade = false;
                     return;
                 }
@@ -1160,7 +1160,7 @@ namespace OrderEntryControls
         public event OnSpreadChange SpreadChanged;
         ISpread _spread = null;
 
-        ISpread ISpreadProvider.Spread
+        public ISpread Spread
         {
             get
             {

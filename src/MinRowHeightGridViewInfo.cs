@@ -1,9 +1,6 @@
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
-using DevExpress.XtraGrid.Drawing;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.Data.Filtering;
-using DevExpress.XtraGrid.Views.Printing;
 using DevExpress.Utils;
 using System;
 

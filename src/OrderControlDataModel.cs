@@ -493,7 +493,7 @@ namespace OrderEntryControls
                     // expirations collapse to one entry.
                     var dates =
                         OrderInfo.AllTargetOptions.Select(
-                            oli => new {Date = oli.ExpirationDate.Value, Type = oli.ExpiryType.Value, Display = oli.ExpiryType.Value.GetDescription()}).Distinct();
+                            oli => new {ExpirationDate = oli.ExpirationDate.Value, ExpiryType = oli.ExpiryType.Value, ExpiryTypeString = oli.ExpiryType.Value.GetDescription()}).Distinct();
                     if (li != null && li.IsRollTarget && li.RollSource != null && li.RollSource.ExpirationDate.HasValue)
                         {
                         return dates;

@@ -107,7 +107,7 @@ namespace OrderEntryControls
                 }
                 else if (_correctopenclose == PositionOpenClose.Undefined)
                 {
-                    info.ErrorText = string.Format(Properties.Resources.OpenCloseIncorrect);
+                    info.ErrorText = string.Format(Properties.Resources.OpenCloseIncorrect, Symbol, OpenClose);
                     info.ErrorType = DevExpress.XtraEditors.DXErrorProvider.ErrorType.Warning;
                 }
             }

@@ -38,7 +38,7 @@ namespace OrderEntryControls
                 }
             }
             // As with duration, only CLOSE disables the route.
-            if ((PositionActionType) cevent.Value == PositionActionType.CLOSE)
+            if ((PositionActionType) cevent.Value == PositionActionType.Close)
                 cevent.Value = false;
             else
                 cevent.Value = true;

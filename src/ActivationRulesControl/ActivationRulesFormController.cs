@@ -1,5 +1,4 @@
 using AnalyzerInterface;
-using OrderEntryControls.ActivationRulesControl.Expr;
 using MarketDataEngine;
 using System.Windows.Forms;
 

@@ -1,4 +1,3 @@
-using OrderEntryControls.ActivationRulesControl.Expr;
 using AnalyzerInterface;
 
 namespace OrderEntryControls.ActivationRulesControl
