@@ -3,6 +3,7 @@
 // EditorTypeName.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -203,16 +204,18 @@ namespace DevExpress.XtraEditors
     {
         public SpinEdit()
         {
-            var up = new Button { Text = "\u25B2", Dock = DockStyle.Right, Width = 16, Font = new Font(Font.FontFamily, 5) };
-            var down = new Button { Text = "\u25BC", Dock = DockStyle.Right, Width = 16, Font = new Font(Font.FontFamily, 5) };
+            var buttons = new Panel { Dock = DockStyle.Right, Width = 14 };
+            var up = new Button { Text = "\u25B2", Dock = DockStyle.Top, Height = 10, Font = new Font(Font.FontFamily, 4) };
+            var down = new Button { Text = "\u25BC", Dock = DockStyle.Fill, Font = new Font(Font.FontFamily, 4) };
             up.Click += (s, e) => OnSpin(new SpinEventArgs(true));
             down.Click += (s, e) => OnSpin(new SpinEventArgs(false));
             MaskBox.KeyDown += (s, e) =>
             {
                 if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) { OnSpin(new SpinEventArgs(e.KeyCode == Keys.Up)); e.Handled = true; }
             };
-            Controls.Add(down);
-            Controls.Add(up);
+            buttons.Controls.Add(down);
+            buttons.Controls.Add(up);
+            Controls.Add(buttons);
         }
 
         public override string EditorTypeName { get { return "SpinEdit"; } }
@@ -246,16 +249,17 @@ namespace DevExpress.XtraEditors
     {
         private readonly ComboBox _combo = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
         private bool _filling;
+        private IBindingList _list;
+        private readonly List<object> _items = new List<object>();
 
         public LookUpEdit()
         {
             Controls.Add(_combo);
             Size = new Size(100, 21);
-            _combo.Format += (s, e) => e.Value = Properties.GetDisplayText(Properties.GetMember(e.ListItem, Properties.DisplayMember));
             _combo.SelectedIndexChanged += (s, e) =>
             {
                 if (!_filling && _combo.SelectedIndex >= 0)
-                    EditValue = Properties.GetMember(_combo.SelectedItem, Properties.ValueMember);
+                    EditValue = Properties.GetMember(_items[_combo.SelectedIndex], Properties.ValueMember);
             };
             RefreshProperties();
         }
@@ -266,33 +270,45 @@ namespace DevExpress.XtraEditors
 
         public override string Text { get { return _combo.Text; } set { } }
 
-        /// <summary>The list the drop-down shows.</summary>
-        public ComboBox.ObjectCollection Items { get { return _combo.Items; } }
+        /// <summary>The items of the data source the drop-down shows.</summary>
+        public IList<object> Items { get { return _items; } }
 
         protected internal override void RefreshProperties()
         {
             if (_combo == null || !(base.Properties is RepositoryItemLookUpEdit)) return;
+            if (_list != Properties.DataSource)
+            {
+                if (_list != null) _list.ListChanged -= OnListChanged;
+                _list = Properties.DataSource as IBindingList;
+                if (_list != null) _list.ListChanged += OnListChanged;
+            }
             _filling = true;
             _combo.BeginUpdate();
             _combo.Items.Clear();
+            _items.Clear();
             var list = Properties.DataSource as IEnumerable;
             if (list != null)
-                foreach (var item in list) _combo.Items.Add(item);
+                foreach (var item in list)
+                {
+                    _items.Add(item);
+                    _combo.Items.Add(Properties.GetDisplayText(Properties.GetMember(item, Properties.DisplayMember)));
+                }
             _combo.MaxDropDownItems = Math.Max(1, Properties.DropDownRows);
             _combo.EndUpdate();
             _filling = false;
             RefreshText();
         }
 
+        private void OnListChanged(object sender, ListChangedEventArgs e) { RefreshProperties(); }
+
         protected override void RefreshText()
         {
             if (_combo == null) return;
             _filling = true;
             int index = -1;
-            for (int i = 0; i < _combo.Items.Count; i++)
-                if (Equals(Properties.GetMember(_combo.Items[i], Properties.ValueMember), EditValue)) index = i;
+            for (int i = 0; i < _items.Count; i++)
+                if (Equals(Properties.GetMember(_items[i], Properties.ValueMember), EditValue)) index = i;
             if (_combo.SelectedIndex != index) _combo.SelectedIndex = index;
-            else if (index >= 0) _combo.Items[index] = _combo.Items[index];
             _filling = false;
         }
     }

@@ -48,7 +48,7 @@ namespace DevExpress.XtraGrid
         public void AddRange(BaseView[] views) { base.AddRange(views); }
     }
 
-    public class GridControl : Control, ISupportInitialize
+    public partial class GridControl : Control, ISupportInitialize
     {
         private readonly InfoCollection _availableViews = new InfoCollection();
         private BaseView _mainView;

@@ -138,6 +138,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
         public GridColumn FocusedColumn { get; set; }
 
+        /// <summary>The in-place editor open in a cell, or null.</summary>
+        public Control ActiveEditor { get; internal set; }
+
         protected override string ViewName { get { return "GridView"; } }
 
         public event CustomRowCellEditEventHandler CustomRowCellEdit;

@@ -168,6 +168,13 @@ namespace DevExpress.XtraLayout
             DoubleBuffered = true;
         }
 
+        /// <summary>Kept for the layout control itself: the controls it holds keep their own text colour, as the suite's editors do.</summary>
+        public override Color ForeColor
+        {
+            get { return SystemColors.ControlText; }
+            set { }
+        }
+
         public bool AllowCustomization { get; set; }
         public LayoutGroupItemCollection HiddenItems { get; } = new LayoutGroupItemCollection();
         public OptionsCustomizationForm OptionsCustomizationForm { get; } = new OptionsCustomizationForm();
