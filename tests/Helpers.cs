@@ -3,6 +3,8 @@ using System.ComponentModel;
 using AnalyzerInterface;
 using OrderEntryControls;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     static class Make
@@ -32,6 +34,42 @@ namespace Tests
         {
             Invokes++;
             return method.DynamicInvoke(args);
+        }
+    }
+}
+
+namespace Tests
+{
+    using System.Linq;
+    using System.Windows.Forms;
+
+    /// <summary>Answers a modal form: when a form of type T opens, hands it to the answer.</summary>
+    static class Modal
+    {
+        public static void Answer<T>(Action trigger, Action<T> answer) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            bool answered = false;
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null || answered) return;
+                answered = true;
+                timer.Stop();
+                answer(form);
+            };
+            timer.Start();
+            try { trigger(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            if (!answered) throw new InvalidOperationException(typeof(T).Name + " was not shown");
+        }
+
+        /// <summary>A control of a form by its field name.</summary>
+        public static TC Field<TC>(object owner, string name)
+        {
+            var type = owner.GetType();
+            while (type.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance) == null) type = type.BaseType;
+            return (TC)type.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
         }
     }
 }

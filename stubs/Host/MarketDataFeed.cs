@@ -51,8 +51,8 @@ namespace Host
 
         public void Subscribe(IOrderInfo orderInfo, ISpread spread)
         {
+            if (_order != orderInfo) _spreadPrice = null;
             _order = orderInfo;
-            _spreadPrice = null;
             RefreshData();
         }
 

@@ -1,0 +1,151 @@
+using System.Linq;
+using System.Windows.Forms;
+using AnalyzerInterface;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Columns;
+using Host;
+using OrderEntryControls;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>J2, J3: prices set from the buttons and the spin boxes, and from the feed's ticks.</summary>
+    public class PriceTests
+    {
+        [Theory]
+        [InlineData("LMT", 4.25, 0)]
+        [InlineData("STP", 0, 4.25)]
+        [InlineData("STL", 4.25, 4.25)]
+        public void AskButtonSetsThePricesOfTheOrderType(string orderType, double limit, double stop)
+        {
+            using (var t = new Ticket(o => o.OrderType = orderType))
+            {
+                t.Order.LimitPrice = 0;
+                t.Order.StopPrice = 0;
+                t.Get<SimpleButton>("_askCtl").PerformClick();
+                Assert.Equal(limit, t.Order.LimitPrice);
+                Assert.Equal(stop, t.Order.StopPrice);
+            }
+        }
+
+        [Fact]
+        public void MidButtonSetsTheLimitAndMarketOrdersKeepIt()
+        {
+            using (var t = new Ticket())
+            {
+                t.Get<SimpleButton>("_midCtl").PerformClick();
+                Assert.Equal(4.1, t.Order.LimitPrice);
+                t.Order.OrderType = "MKT";
+                t.Get<SimpleButton>("_askCtl").PerformClick();
+                Assert.Equal(4.1, t.Order.LimitPrice);
+            }
+        }
+
+        [Fact]
+        public void TypedPricesOffTheIncrementAreRefusedAndSpinStepsByTheLevelIncrement()
+        {
+            using (var t = new Ticket())
+            {
+                var limit = t.Get<PriceSpinEdit>("_limitPriceCtl");
+                limit.MaskBox.Text = "4.27";
+                limit.CommitText();
+                Assert.Equal(4.25, t.Order.LimitPrice);
+                limit.MaskBox.Text = "4.30";
+                limit.CommitText();
+                Assert.Equal(4.3, t.Order.LimitPrice);
+
+                var up = limit.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single(b => b.Text == "\u25B2");
+                up.PerformClick();
+                Assert.Equal(4.35, t.Order.LimitPrice);
+                t.Order.LimitPrice = 2.99;
+                up.PerformClick();
+                Assert.Equal(3.05, t.Order.LimitPrice);
+
+                limit.EditValue = 3.12;
+                Assert.Equal(3.10m, limit.EditValue);
+            }
+        }
+
+        [Fact]
+        public void TicksAreRoundedSeedThePricesOnceAndRecalculateTheEstimates()
+        {
+            using (var t = new Ticket(o => { o.Mid = 0; }))
+            {
+                Assert.Equal(4.25, t.Order.Ask);
+                Assert.Equal(3.9, t.Order.Bid);
+                Assert.Equal(4.1, t.Order.Mid);
+                Assert.Equal(4.25, t.Order.LimitPrice);
+                Assert.Equal(4.25, t.Order.StopPrice);
+                Assert.True(t.Order.PricePinned);
+                Assert.Equal(0.25, t.Order.Delta.Value, 6);
+                Assert.Equal(575.0, t.Order.EstimatedMaxReward);
+                Assert.Equal(425.0, t.Order.EstimatedMaxRisk);
+                Assert.Equal("4.25", t.Get<SimpleButton>("_askCtl").Text);
+
+                t.Feed.SetQuote("IBM C150", new Quote { Bid = 7.1, Ask = 7.3, Last = 7.2, Delta = 0.6, Theta = -0.05 });
+                Assert.Equal(5.25, t.Order.Ask);
+                Assert.Equal(4.25, t.Order.LimitPrice);
+
+                t.Order.QuantityMultiplier = 2;
+                Assert.Equal(4.25, t.Order.EstimatedPrice);
+                Assert.Equal(850.0, t.Order.EstimatedCost);
+                Assert.Equal(1150.0, t.Order.EstimatedMaxReward);
+            }
+        }
+
+        [Fact]
+        public void BetaWeightingPutsTheIndicatorCaptionOnTheDeltaHeader()
+        {
+            using (var t = new Ticket())
+            {
+                t.Feed.SetIndicator("Delta", new HandlerBase { Caption = "SPY Delta", UseCaptionForeColor = true, CaptionForeColor = System.Drawing.Color.Red });
+                t.Control.BetaWeightingSymbol = "SPY";
+                Assert.Equal("<color=Red>SPY Delta</color>", t.Get<GridColumn>("colDelta").Caption);
+            }
+        }
+    }
+
+    /// <summary>J5, J12: clearing the ticket and the host changing the settings.</summary>
+    public class ClearAndSettingsTests
+    {
+        [Fact]
+        public void CancelRaisesClearOrderAndClearEmptiesTheOrder()
+        {
+            using (var t = new Ticket())
+            {
+                IOrderInfo cleared = null;
+                t.Model.ClearOrder += (s, o) => { cleared = o; t.Model.Clear(); };
+                t.Get<SimpleButton>("cancel").PerformClick();
+                Assert.Same(t.Order, cleared);
+                Assert.Empty(t.Order.Legs);
+                Assert.Equal(0, t.Order.QuantityMultiplier);
+                Assert.Equal(0, t.Order.LimitPrice);
+                Assert.Equal(0, t.Order.StopPrice);
+                Assert.False(t.Get<SimpleButton>("placeOrder").Enabled);
+                Assert.Equal(0, t.Get<SeparatorGridView>("SpreadsView").RowCount);
+            }
+        }
+
+        [Fact]
+        public void SettingsChangesRebindTheListsAndRevalidate()
+        {
+            using (var t = new Ticket())
+            {
+                var settings = t.Model.OrderSettings;
+                settings.Routes = new System.ComponentModel.BindingList<string> { "SMART", "ISE" };
+                settings.QuantityIncrement = 5;
+                Assert.Equal(2, t.Get<LookUpEdit>("_routesCtl").Items.Count);
+                Assert.Equal(5m, t.Get<SpinEdit>("_qtyCtl").Properties.Increment);
+
+                settings.ShowAlias = true;
+                Assert.Equal("Main", t.Get<LookUpEdit>("_accountsCtl").Text);
+                settings.ShowAlias = false;
+                Assert.Equal("U1", t.Get<LookUpEdit>("_accountsCtl").Text);
+
+                settings.Accounts = new System.ComponentModel.BindingList<AccountData> { new AccountData { Account = "U2" } };
+                Assert.Equal(1, t.Get<LookUpEdit>("_accountsCtl").Items.Count);
+                Assert.Equal("The Account \"U1\" is not valid for this trade.", t.Generated.Status);
+            }
+        }
+    }
+}
