@@ -63,13 +63,15 @@ namespace Host
         }
 
         /// <summary>
-        /// A spread of the order's legs, named by its shape: one leg is Single, two option legs of
+        /// A spread of the order's legs (none while an option leg lacks its expiration, strike or
+        /// type), named by its shape: one leg is Single, two option legs of
         /// one type and expiration on opposite sides are a Vertical, anything else is Custom.
         /// </summary>
         public ISpread CreateSpread(IOrderInfo orderInfo, bool invert)
         {
             var legs = orderInfo.Legs.ToList();
-            if (legs.Count == 0) return null;
+            if (legs.Count == 0 || legs.Any(l => l.IsOption && (!l.ExpirationDate.HasValue || !l.StrikePrice.HasValue || !l.OptionType.HasValue)))
+                return null;
 
             string name = "Custom";
             if (legs.Count == 1)
