@@ -46,22 +46,37 @@ namespace Tests
     /// <summary>Answers a modal form: when a form of type T opens, hands it to the answer.</summary>
     static class Modal
     {
-        public static void Answer<T>(Action trigger, Action<T> answer) where T : Form
+        public static void Answer<T>(Action trigger, Action<T> answer, Func<T, bool> which = null) where T : Form
         {
             var timer = new Timer { Interval = 50 };
             bool answered = false;
+            Exception failure = null;
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
                 if (form == null || answered) return;
                 answered = true;
                 timer.Stop();
-                answer(form);
+                try { answer(form); }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                    form.Close();
+                }
             };
             timer.Start();
             try { trigger(); }
             finally { timer.Stop(); timer.Dispose(); }
+            if (failure != null) throw new InvalidOperationException("answering " + typeof(T).Name + " failed", failure);
             if (!answered) throw new InvalidOperationException(typeof(T).Name + " was not shown");
+        }
+
+        /// <summary>Clicks a grid cell as the mouse does.</summary>
+        public static void Click(DevExpress.XtraGrid.Views.Grid.GridView view, int rowHandle, string fieldName, MouseButtons button = MouseButtons.Left)
+        {
+            var bounds = view.GridControl.GetCellBounds(view, rowHandle, view.Columns[fieldName]);
+            var e = new MouseEventArgs(button, 1, bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2, 0);
+            typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view.GridControl, new object[] { e });
         }
 
         /// <summary>A control of a form by its field name.</summary>

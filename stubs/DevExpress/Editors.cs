@@ -45,6 +45,12 @@ namespace DevExpress.XtraEditors
         public string ToolTip { get; set; }
         public bool AutoWidthInLayoutControl { get; set; }
 
+        /// <summary>
+        /// Mono disables the other windows of a modal dialog through Enabled, where .NET asks the
+        /// window system; this hides that change from bindings, which would write it into their source.
+        /// </summary>
+        public new event EventHandler EnabledChanged { add { } remove { } }
+
         private void ApplyAppearance()
         {
             if (Appearance.BackColor != Color.Empty) BackColor = Appearance.BackColor;
@@ -81,6 +87,12 @@ namespace DevExpress.XtraEditors
         }
 
         public virtual string EditorTypeName { get { return "TextEdit"; } }
+
+        /// <summary>
+        /// Mono disables the other windows of a modal dialog through Enabled, where .NET asks the
+        /// window system; this hides that change from bindings, which would write it into their source.
+        /// </summary>
+        public new event EventHandler EnabledChanged { add { } remove { } }
 
         public RepositoryItem Properties { get { return _properties; } }
 

@@ -112,7 +112,8 @@ namespace DevExpress.Utils
 
     /// <summary>
     /// Mono's Binding does not follow INotifyPropertyChanged: this re-reads a component's bindings
-    /// when their data source raises it for the bound member, as the suite's editors do on .NET.
+    /// when their data source raises it for the bound member, as the suite's editors do on .NET,
+    /// without writing the value straight back into the source.
     /// </summary>
     internal static class BindingRefresh
     {
@@ -133,7 +134,11 @@ namespace DevExpress.Utils
                     var b = binding;
                     followed[b] = (o, a) =>
                     {
-                        if (string.IsNullOrEmpty(a.PropertyName) || a.PropertyName == b.BindingMemberInfo.BindingField) b.ReadValue();
+                        if (!string.IsNullOrEmpty(a.PropertyName) && a.PropertyName != b.BindingMemberInfo.BindingField) return;
+                        var mode = b.DataSourceUpdateMode;
+                        b.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                        try { b.ReadValue(); }
+                        finally { b.DataSourceUpdateMode = mode; }
                     };
                     source.PropertyChanged += followed[b];
                 }
@@ -198,21 +203,21 @@ namespace DevExpress.Utils.Menu
     {
         public List<DXMenuItem> Items { get; } = new List<DXMenuItem>();
 
-        /// <summary>The context menu shown last by Show.</summary>
-        public ContextMenuStrip Menu { get; private set; }
+        /// <summary>The context menu that a popup menu showed last.</summary>
+        public static ContextMenuStrip Shown { get; private set; }
 
         public void Show(IDXMenuManager manager, Control control, Point pt)
         {
-            Menu = new ContextMenuStrip();
+            var menu = Shown = new ContextMenuStrip();
             foreach (var item in Items)
             {
-                if (item.BeginGroup && Menu.Items.Count > 0) Menu.Items.Add(new ToolStripSeparator());
+                if (item.BeginGroup && menu.Items.Count > 0) menu.Items.Add(new ToolStripSeparator());
                 var menuItem = new ToolStripMenuItem(item.Caption) { Enabled = item.Enabled, Tag = item };
                 var chosen = item;
                 menuItem.Click += (s, e) => chosen.OnClick();
-                Menu.Items.Add(menuItem);
+                menu.Items.Add(menuItem);
             }
-            Menu.Show(control, pt);
+            menu.Show(control, pt);
         }
     }
 }

@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using AnalyzerInterface;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTreeList;
+using OrderEntryControls;
+using OrderEntryControls.ActivationRulesControl;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>J8, J9: the activation-rule and exercise dialogs.</summary>
+    public class DialogTests
+    {
+        [Fact]
+        public void ExerciseDialogSummarizesAndPlacesTheChosenContracts()
+        {
+            new DurationTag("DAY", "Day");
+            var order = new OrderInfo { OrderType = "MKT", Duration = "DAY", Account = "U1", QuantityMultiplier = 3, AdvancedOptions = "EXO=1" };
+            order.Legs.Add(Make.Option(150, 1));
+            var dialog = new ExerciseConfirmDialog();
+            dialog.InitForm(order);
+            dialog.SetData();
+            IOrderInfo placed = null;
+            dialog.PlaceOrder += (s, o, batch) => placed = o;
+            var tree = Modal.Field<TreeList>(dialog, "treeList1");
+            Func<string[]> rows = () => tree.Nodes.Select(n => n.GetDisplayText(0)).ToArray();
+
+            Modal.Answer<ExerciseConfirmDialog>(() => dialog.ShowDialog(), d =>
+            {
+                Assert.Equal(new[] { $"Exercise 3 {Make.Expiration.ToShortDateString()} 150 Long Call(s)", "Order Type : Exercise", "Duration : Day", "Account : U1" }, rows());
+                Modal.Field<SpinEdit>(d, "numberOfContracts").Value = 2;
+                Assert.Equal(2, order.QuantityMultiplier);
+                Assert.StartsWith("Exercise 2 ", rows()[0]);
+                Assert.Equal(4, rows().Length);
+                Modal.Field<SimpleButton>(d, "OKButton").PerformClick();
+                Modal.Field<SimpleButton>(d, "hideButton").PerformClick();
+            });
+            Assert.Same(order, placed);
+        }
+
+        [Fact]
+        public void ActivationRulesAreReadEditedAndWrittenBackOnOk()
+        {
+            using (var t = new Ticket(o => o.ActivationCondition = "IBM>=50(STT)&MSFT<20(DTT)"))
+            {
+                var start = new DateTime(2027, 1, 4, 9, 30, 0);
+                var messages = 0;
+                Modal.Answer<ActivationRulesForm>(() => t.Get<SimpleButton>("btnActivationRule").PerformClick(), form =>
+                {
+                    var view = Modal.Field<GridView>(form, "viewRules");
+                    Assert.Equal(2, view.RowCount);
+                    Assert.Equal(">=", view.GetRowCellDisplayText(0, view.Columns["RelOperator"]));
+                    Assert.Equal("and", view.GetRowCellDisplayText(0, view.Columns["Conditional"]));
+                    Assert.Equal("MSFT", view.GetRowCellDisplayText(1, view.Columns["Symbol"]));
+                    Assert.Equal("<", view.GetRowCellDisplayText(1, view.Columns["RelOperator"]));
+                    Assert.Equal("DTT", view.GetRowCellDisplayText(1, view.Columns["Trigger"]));
+
+                    var symbol = Modal.Field<TextEdit>(form, "txtSymbol");
+                    var add = Modal.Field<SimpleButton>(form, "btnAdd");
+                    Action<string> addRule = s => { symbol.MaskBox.Text = s; symbol.CommitText(); add.PerformClick(); };
+                    Action<string> refused = s => Modal.Answer<Form>(() => addRule(s), box => { messages++; box.Close(); }, f => f != form && f != t.Form);
+                    refused("ZZZ");
+                    addRule("IBM");
+                    addRule("MSFT");
+                    refused("IBM");
+                    Assert.Equal(4, view.RowCount);
+
+                    view.FocusedRowHandle = 1;
+                    Modal.Field<SimpleButton>(form, "btnDelete").PerformClick();
+                    Modal.Field<CheckEdit>(form, "chkStartTime").Checked = true;
+                    Modal.Field<DateEdit>(form, "dateStartTime").DateTime = start;
+                    Modal.Field<SimpleButton>(form, "OKButton").PerformClick();
+                });
+                Assert.Equal(2, messages);
+                Assert.Equal("IBM>=50(STT)&IBM>=155(STT)&MSFT>=410(STT)", t.Order.ActivationCondition);
+                Assert.Equal(start, t.Order.ActivationTime);
+                Assert.Null(t.Order.ActivationEndTime);
+                Assert.True(t.Get<CheckEdit>("_chkActivationRule").Checked);
+
+                Modal.Answer<ActivationRulesForm>(() => t.Get<SimpleButton>("btnActivationRule").PerformClick(), form =>
+                {
+                    Modal.Field<SimpleButton>(form, "btnDelete").PerformClick();
+                    Modal.Field<SimpleButton>(form, "hideButton").PerformClick();
+                });
+                Assert.Equal("IBM>=50(STT)&IBM>=155(STT)&MSFT>=410(STT)", t.Order.ActivationCondition);
+            }
+        }
+    }
+}
