@@ -354,14 +354,15 @@ namespace DevExpress.XtraEditors
         {
             if (_picker == null || !(base.Properties is RepositoryItemDateEdit)) return;
             _picker.MinDate = Properties.MinValue < DateTimePicker.MinimumDateTime ? DateTimePicker.MinimumDateTime : Properties.MinValue.Date;
-            _picker.Format = DateTimePickerFormat.Custom;
-            _picker.CustomFormat = string.IsNullOrEmpty(Properties.DisplayFormat.FormatString) ? "MM/dd/yyyy" : Properties.DisplayFormat.FormatString;
             base.RefreshProperties();
         }
 
         protected override void RefreshText()
         {
-            if (_picker != null && EditValue is DateTime && (DateTime)EditValue >= _picker.MinDate) _picker.Value = (DateTime)EditValue;
+            if (_picker == null) return;
+            _picker.Format = DateTimePickerFormat.Custom;
+            _picker.CustomFormat = string.IsNullOrEmpty(Properties.DisplayFormat.FormatString) ? "MM/dd/yyyy" : Properties.DisplayFormat.FormatString;
+            if (EditValue is DateTime && (DateTime)EditValue >= _picker.MinDate) _picker.Value = (DateTime)EditValue;
         }
 
         protected override void OnEditValueChanged()

@@ -310,17 +310,26 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
 
-    public class CellValueChangedEventArgs : EventArgs
+    /// <summary>Names a cell: its row and column.</summary>
+    public class RowCellEventArgs : EventArgs
     {
-        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
+        public RowCellEventArgs(int rowHandle, GridColumn column)
         {
             RowHandle = rowHandle;
             Column = column;
-            Value = value;
         }
 
         public int RowHandle { get; private set; }
         public GridColumn Column { get; private set; }
+    }
+
+    public class CellValueChangedEventArgs : RowCellEventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value) : base(rowHandle, column)
+        {
+            Value = value;
+        }
+
         public object Value { get; private set; }
     }
 

@@ -62,17 +62,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowColumnHeaders { get; set; } = true;
     }
 
-    public class RowCellStyleEventArgs : EventArgs
+    public class RowCellStyleEventArgs : RowCellEventArgs
     {
-        public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance)
+        public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance) : base(rowHandle, column)
         {
-            RowHandle = rowHandle;
-            Column = column;
             Appearance = appearance;
         }
 
-        public int RowHandle { get; private set; }
-        public GridColumn Column { get; private set; }
         public AppearanceObject Appearance { get; private set; }
     }
 
@@ -94,17 +90,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public delegate void MasterRowCanExpandEventHandler(object sender, MasterRowCanExpandEventArgs e);
 
-    public class CustomRowCellEditEventArgs : EventArgs
+    public class CustomRowCellEditEventArgs : RowCellEventArgs
     {
-        public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem item)
+        public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem item) : base(rowHandle, column)
         {
-            RowHandle = rowHandle;
-            Column = column;
             RepositoryItem = item;
         }
 
-        public int RowHandle { get; private set; }
-        public GridColumn Column { get; private set; }
         public RepositoryItem RepositoryItem { get; set; }
     }
 
