@@ -239,9 +239,6 @@ namespace DevExpress.XtraLayout
             }
         }
 
-        /// <summary>The caption rectangles drawn last, by item.</summary>
-        public IEnumerable<LayoutControlItem> ShownCaptions { get { return _captions.Select(c => c.Item1); } }
-
         public void BeginInit() { SuspendLayout(); }
         public void EndInit() { ResumeLayout(); }
     }
