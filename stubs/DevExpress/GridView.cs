@@ -28,7 +28,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public AppearanceObject Empty { get; } = new AppearanceObject();
     }
 
-    public class GridOptionsBehavior { public CacheRowValuesMode CacheValuesOnRowUpdating { get; set; } public bool Editable { get; set; } = true; }
+    public class GridOptionsBehavior { public CacheRowValuesMode CacheValuesOnRowUpdating { get; set; } }
 
     public class GridOptionsCustomization
     {
@@ -79,12 +79,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         public MasterRowCanExpandEventArgs(int rowHandle, int relationIndex, bool allow)
         {
             RowHandle = rowHandle;
-            RelationIndex = relationIndex;
             Allow = allow;
         }
 
         public int RowHandle { get; private set; }
-        public int RelationIndex { get; private set; }
         public bool Allow { get; set; }
     }
 

@@ -25,7 +25,6 @@ namespace DevExpress.XtraEditors.Controls
 
         public EditorButton(ButtonPredefines kind)
         {
-            Kind = kind;
             Enabled = true;
             Visible = true;
             Caption = kind == ButtonPredefines.Combo ? "\u25BC" : "...";
@@ -42,7 +41,6 @@ namespace DevExpress.XtraEditors.Controls
             Tag = tag;
         }
 
-        public ButtonPredefines Kind { get; set; }
         public string Caption { get; set; }
         public bool Enabled { get; set; }
         public bool Visible { get; set; }

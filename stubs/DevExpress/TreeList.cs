@@ -33,14 +33,13 @@ namespace DevExpress.XtraTreeList
     public class TreeListColumn
     {
         public int VisibleIndex { get; set; } = -1;
-        public int AbsoluteIndex { get; internal set; }
     }
 
     public class TreeListColumnCollection : List<TreeListColumn>
     {
         public TreeListColumn Add()
         {
-            var column = new TreeListColumn { AbsoluteIndex = Count };
+            var column = new TreeListColumn();
             Add(column);
             return column;
         }
