@@ -60,7 +60,7 @@ namespace Tests
 
                     var symbol = Modal.Field<TextEdit>(form, "txtSymbol");
                     var add = Modal.Field<SimpleButton>(form, "btnAdd");
-                    Action<string> addRule = s => { symbol.MaskBox.Text = s; symbol.CommitText(); add.PerformClick(); };
+                    Action<string> addRule = s => { symbol.MaskBox.Text = s; add.PerformClick(); };
                     Action<string> refused = s => Modal.Answer<Form>(() => addRule(s), box => { messages++; box.Close(); }, f => f != form && f != t.Form);
                     refused("ZZZ");
                     addRule("IBM");

@@ -92,7 +92,10 @@ namespace Tests
                 t.Model.AnalyzeOrder += (s, spread) => analyzed.Add(spread);
                 var spreads = t.Get<SeparatorGridView>("SpreadsView");
 
+                var before = DXPopupMenu.Shown;
                 Modal.Click(spreads, 0, "SpreadName", MouseButtons.Right);
+                Assert.NotSame(before, DXPopupMenu.Shown);
+                before = DXPopupMenu.Shown;
                 var items = DXPopupMenu.Shown.Items.OfType<ToolStripMenuItem>().ToList();
                 Assert.Equal(new[] { "Create Opposite Order", "Analyze Trade", "Analyze Opposite Trade" }, items.Select(i => i.Text));
                 items[1].PerformClick();
@@ -105,6 +108,7 @@ namespace Tests
                 Assert.Equal(1, t.Order.Legs[0].Quantity);
 
                 Modal.Click(spreads, 0, "Action");
+                Assert.NotSame(before, DXPopupMenu.Shown);
                 DXPopupMenu.Shown.Items.OfType<ToolStripMenuItem>().First().PerformClick();
                 Assert.Equal(new[] { -1, 1 }, t.Order.Legs.Select(l => l.Quantity).ToArray());
                 Assert.Equal(new[] { Side.Sell, Side.Buy }, t.Order.Legs.Select(l => l.Side).ToArray());

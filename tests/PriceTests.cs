@@ -90,6 +90,13 @@ namespace Tests
                 Assert.Equal(4.25, t.Order.EstimatedPrice);
                 Assert.Equal(850.0, t.Order.EstimatedCost);
                 Assert.Equal(1150.0, t.Order.EstimatedMaxReward);
+
+                t.Model.OrderInfo = t.Order;
+                t.Order.Legs[0].Quantity = -1;
+                t.Order.Legs[1].Quantity = 1;
+                t.Feed.RefreshData();
+                Assert.Equal(-5.1, t.Order.Mid);
+                Assert.Equal("5.10 (CR)", t.Get<SimpleButton>("_midCtl").Text);
             }
         }
 

@@ -84,7 +84,6 @@ namespace OrderEntryControls.ActivationRulesControl
 
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            txtSymbol.CommitText();
             _model.AddPriceRuleItem(_model.Symbol);
         }
 

@@ -51,6 +51,9 @@ namespace DevExpress.XtraEditors
         /// </summary>
         public new event EventHandler EnabledChanged { add { } remove { } }
 
+        /// <summary>The text is display-only: hidden from bindings, so that none writes it back into its source.</summary>
+        public new event EventHandler TextChanged { add { } remove { } }
+
         private void ApplyAppearance()
         {
             if (Appearance.BackColor != Color.Empty) BackColor = Appearance.BackColor;
@@ -72,6 +75,17 @@ namespace DevExpress.XtraEditors
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public new LabelAutoSizeMode AutoSizeMode { get; set; }
+
+        /// <summary>The text is display-only: hidden from bindings, so that none writes it back into its source.</summary>
+        public new event EventHandler TextChanged { add { } remove { } }
+
+        /// <summary>Mono's Label drops a line that its height does not fit; this draws it clipped, as the suite's label does.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            using (var brush = new SolidBrush(Enabled ? ForeColor : SystemColors.GrayText))
+            using (var sf = Appearance.GetStringFormat())
+                e.Graphics.DrawString(Text, Font, brush, ClientRectangle, sf);
+        }
     }
 
     /// <summary>Base of the editors: EditValue with EditValueChanged, and the registered repository item as Properties.</summary>
@@ -129,7 +143,7 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>A text box; typed text is committed on Enter or on leaving through OnMaskBox_ValueChanging.</summary>
+    /// <summary>A text box; typed text goes through OnMaskBox_ValueChanging as it is typed (a spin edit's on Enter or on leaving).</summary>
     public class TextEdit : BaseEdit
     {
         public TextEdit()
@@ -137,6 +151,7 @@ namespace DevExpress.XtraEditors
             MaskBox = new TextBox { Dock = DockStyle.Fill, BorderStyle = BorderStyle.FixedSingle };
             MaskBox.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) CommitText(); };
             MaskBox.Leave += (s, e) => CommitText();
+            MaskBox.TextChanged += (s, e) => { if (CommitsWhileTyping) CommitText(); };
             Controls.Add(MaskBox);
             Size = new Size(100, 20);
             RefreshProperties();
@@ -162,13 +177,14 @@ namespace DevExpress.XtraEditors
                 MaskBox.Text = EditValue == null ? Properties.NullText ?? "" : Properties.DisplayFormat.GetDisplayText(EditValue);
         }
 
+        protected virtual bool CommitsWhileTyping { get { return true; } }
+
         public void CommitText()
         {
             if (MaskBox.ReadOnly || MaskBox.Text == Properties.DisplayFormat.GetDisplayText(EditValue)) return;
-            var e = new ChangingEventArgs(EditValue, MaskBox.Text);
-            OnMaskBox_ValueChanging(MaskBox, e);
-            if (e.Cancel) MaskBox.Text = Properties.DisplayFormat.GetDisplayText(EditValue);
-            else { MaskBox.Text = Properties.DisplayFormat.GetDisplayText(EditValue); }
+            OnMaskBox_ValueChanging(MaskBox, new ChangingEventArgs(EditValue, MaskBox.Text));
+            var shown = Properties.DisplayFormat.GetDisplayText(EditValue);
+            if (MaskBox.Text != shown) MaskBox.Text = shown;
         }
 
         protected virtual void OnMaskBox_ValueChanging(object sender, ChangingEventArgs e)
@@ -231,6 +247,8 @@ namespace DevExpress.XtraEditors
         }
 
         public override string EditorTypeName { get { return "SpinEdit"; } }
+
+        protected override bool CommitsWhileTyping { get { return false; } }
 
         public new RepositoryItemSpinEdit Properties { get { return (RepositoryItemSpinEdit)base.Properties; } }
 

@@ -188,6 +188,15 @@ namespace DevExpress.XtraGrid
             var view = cell.View;
             if (!view.RaiseShowingEditor()) return;
             var item = view.RaiseCustomRowCellEdit(cell.RowHandle, cell.Column) ?? new RepositoryItemTextEdit();
+            var button = item as RepositoryItemButtonEdit;
+            if (button != null && button.TextEditStyle == TextEditStyles.HideTextEditor)
+            {
+                // A read-only cell's buttons still work: only ShowingEditor stops them.
+                var edit = (ButtonEdit)button.CreateEditor();
+                Open(edit, cell);
+                if (button.Buttons.Count > 0) button.RaiseButtonClick(edit, button.Buttons[0]);
+                return;
+            }
             if (item.ReadOnly || cell.Column.OptionsColumn.ReadOnly) return;
 
             var value = view.GetRowCellValue(cell.RowHandle, cell.Column);
@@ -196,7 +205,6 @@ namespace DevExpress.XtraGrid
             var combo = item as RepositoryItemComboBox;
             var lookUp = item as RepositoryItemLookUpEdit;
             var spin = item as RepositoryItemSpinEdit;
-            var button = item as RepositoryItemButtonEdit;
             if (combo != null)
                 editor = ChoiceEditor(combo.Items.Select(i => Tuple.Create(i is ImageComboBoxItem ? ((ImageComboBoxItem)i).Value : i, i.ToString())), value, changing);
             else if (lookUp != null)
@@ -208,14 +216,6 @@ namespace DevExpress.XtraGrid
                 upDown.Value = Math.Max(upDown.Minimum, Math.Min(upDown.Maximum, Convert.ToDecimal(value ?? 0)));
                 upDown.ValueChanged += (s, e) => changing(upDown.Value);
                 editor = upDown;
-            }
-            else if (button != null && button.TextEditStyle == TextEditStyles.HideTextEditor)
-            {
-                var edit = (ButtonEdit)button.CreateEditor();
-                editor = edit;
-                Open(edit, cell);
-                if (button.Buttons.Count > 0) button.RaiseButtonClick(edit, button.Buttons[0]);
-                return;
             }
             else
             {
