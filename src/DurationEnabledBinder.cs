@@ -25,7 +25,7 @@ namespace OrderEntryControls
         /// <param name="cevent">event args</param>
         protected override void OnFormat(ConvertEventArgs cevent)
         {
-            // Only CLOSE disables duration, and every other action enables it. A null or non-enum
+            // Only Close disables duration, and every other action enables it. A null or non-enum
             // value makes the cast throw.
             if ((PositionActionType) cevent.Value == PositionActionType.Close)
                 cevent.Value = false;

@@ -37,7 +37,7 @@ namespace OrderEntryControls
                     return;
                 }
             }
-            // As with duration, only CLOSE disables the route.
+            // As with duration, only Close disables the route.
             if ((PositionActionType) cevent.Value == PositionActionType.Close)
                 cevent.Value = false;
             else

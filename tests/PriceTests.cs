@@ -63,6 +63,11 @@ namespace Tests
 
                 limit.EditValue = 3.12;
                 Assert.Equal(3.10m, limit.EditValue);
+
+                t.Order.MinMove = 0.25;
+                t.Order.LimitPrice = 4.0;
+                up.PerformClick();
+                Assert.Equal(4.25, t.Order.LimitPrice);
             }
         }
 

@@ -101,7 +101,7 @@ namespace OrderEntryControls.ActivationRulesControl
 
         /// <summary>
         /// The symbol of a rule is fixed once added, and the last rule has no joining operator to
-        /// change.
+        /// change. A rule's price steps by its instrument's increment.
         /// </summary>
         private void viewRules_ShowingEditor(object sender, CancelEventArgs e)
         {
@@ -109,6 +109,8 @@ namespace OrderEntryControls.ActivationRulesControl
             if (item == null || viewRules.FocusedColumn == colSymbol ||
                 (viewRules.FocusedColumn == colConditional && !item.Conditional.HasValue))
                 e.Cancel = true;
+            else
+                ri_spinPrice.Increment = (decimal)item.PriceInc;
         }
 
         private void viewRules_CustomColumnDisplayText(object sender, CustomColumnDisplayTextEventArgs e)

@@ -52,9 +52,6 @@ namespace AnalyzerInterface
         IOrderInfo OSOParent { get; set; }
         ISynchronizeInvoke Synchronize { get; set; }
         bool NotificationsOff { get; set; }
-
-        void CopyTo(IOrderInfo oi);
-        IOrderInfo Clone();
     }
 
     public interface IOrderLegInfo : INotifyPropertyChanged
@@ -62,7 +59,6 @@ namespace AnalyzerInterface
         string Symbol { get; set; }
         string UnderlyingSymbol { get; set; }
         DateTime? ExpirationDate { get; set; }
-        DateTime? EndTradingLocalTime { get; set; }
         double? StrikePrice { get; set; }
         OptionType? OptionType { get; set; }
         Side Side { get; set; }
@@ -76,7 +72,6 @@ namespace AnalyzerInterface
         bool IsRollTarget { get; set; }
         int ContractSize { get; set; }
         IOrderLegInfo RollSource { get; set; }
-        IOrderInfo OrderInfo { get; set; }
         ISynchronizeInvoke Synchronize { get; set; }
 
         void SetPropertyError(string PropertyName, string error);
@@ -90,11 +85,6 @@ namespace AnalyzerInterface
         BindingList<DurationTag> Durations { get; set; }
         BindingList<OrderTypeTag> OrderTypes { get; set; }
         BindingList<string> Routes { get; set; }
-        string DefaultAccount { get; set; }
-        string DefaultDuration { get; set; }
-        string DefaultOrderType { get; set; }
-        string DefaultRoute { get; set; }
-        int DefaultQuantity { get; set; }
         bool ShowConfirmation { get; set; }
         bool ShowAlias { get; set; }
         int QuantityIncrement { get; set; }
@@ -140,29 +130,15 @@ namespace AnalyzerInterface
         void Analyze();
     }
 
+    /// <summary>
+    /// Implemented by the activation-rule model; its callers use the class itself.
+    /// </summary>
     public interface IActivationRulesDataModel
     {
-        IInstrumentProvider InstrumentProvider { get; set; }
-        ISymbolSearchControl SymbolSearchControl { get; set; }
-        DateTime ActivationTime { get; set; }
-        DateTime ActivationEndTime { get; set; }
-        bool ActivationTimeSet { get; set; }
-        bool ActivationEndTimeSet { get; set; }
-        string ActivationCondition { get; set; }
-        bool ActivationConditionSet { get; set; }
-        bool AddEnabled { get; set; }
-        string Symbol { get; set; }
-
-        event OnErrorDelegate OnError;
-
-        void OkClicked();
-        void AddPriceRuleItem(string symbol);
-        void DeletePriceRuleItem(int index);
     }
 
     public interface IInstrument
     {
-        string Symbol { get; }
         short? BaseCode { get; }
         double? Last { get; }
         double? MinMove { get; }

@@ -64,8 +64,6 @@ namespace AnalyzerInterface
     {
         [CustomDescription(typeof(OrderEntryControls.Properties.Resources), "Monthly")]
         Monthly,
-        Weekly,
-        Quarterly,
     }
 
     public enum InstrumentType

@@ -42,13 +42,13 @@ namespace AnalyzerInterface
 
         /// <summary>
         /// The tick at a price level: the order's minimal move, and for option orders priced at 3.00
-        /// or more the next wider tick (a penny tick becomes 0.05, a nickel tick 0.10).
+        /// or more the next wider tick (a penny tick becomes 0.05, a nickel tick 0.10), never below the minimal move.
         /// </summary>
         public static double GetPriceIncrement(double price, IOrderInfo oi)
         {
             double tick = oi != null && oi.MinMove > 0 ? oi.MinMove : 0.01;
             if (oi != null && Math.Abs(price) >= 3.0 && oi.Legs.Any(l => l.IsOption))
-                tick = tick < 0.05 ? 0.05 : 0.10;
+                tick = Math.Max(tick, tick < 0.05 ? 0.05 : 0.10);
             return tick;
         }
 

@@ -74,7 +74,7 @@ namespace DevExpress.XtraEditors
         }
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public new LabelAutoSizeMode AutoSizeMode { get; set; }
+        public LabelAutoSizeMode AutoSizeMode { get; set; }
 
         /// <summary>The text is display-only: hidden from bindings, so that none writes it back into its source.</summary>
         public new event EventHandler TextChanged { add { } remove { } }

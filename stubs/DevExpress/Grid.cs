@@ -274,8 +274,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         protected virtual string ViewName { get { return "BaseView"; } }
 
-        internal string RegisteredViewName { get { return ViewName; } }
-
         public event MouseEventHandler MouseDown;
 
         protected internal void RaiseMouseDown(MouseEventArgs e)

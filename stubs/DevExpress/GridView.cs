@@ -303,7 +303,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridColumn Column;
         public Rectangle Bounds;
         public Rectangle CellValueRect;
-        public Rectangle EditBounds;
     }
 
     public class GraphicsInfo
@@ -379,10 +378,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
             return CalcRowCellDrawInfoCore(ri, ci, new GridCellInfo(), null, true, null, false);
         }
 
-        protected void CreateCellEditViewInfo(GridCellInfo cell, bool update)
-        {
-            cell.EditBounds = cell.CellValueRect;
-        }
+        protected void CreateCellEditViewInfo(GridCellInfo cell, bool update) { }
 
         /// <summary>The height of the header, the rows with their separators, and the expanded detail of row 0.</summary>
         public int CalcRealViewHeight(Rectangle bounds, bool full)

@@ -8,7 +8,6 @@ namespace Host
 {
     public class Instrument : IInstrument
     {
-        public string Symbol { get; set; }
         public short? BaseCode { get; set; }
         public double? Last { get; set; }
         public double? MinMove { get; set; }
@@ -21,7 +20,7 @@ namespace Host
 
         public void Add(string symbol, double last, short baseCode, double minMove)
         {
-            _instruments[symbol] = new Instrument { Symbol = symbol, Last = last, BaseCode = baseCode, MinMove = minMove };
+            _instruments[symbol] = new Instrument { Last = last, BaseCode = baseCode, MinMove = minMove };
         }
 
         public bool IsLoaded(string symbol)
