@@ -37,7 +37,7 @@ namespace Tests
             var duration = Bind(new SimpleButton(), new DurationEnabledBinder("Enabled", order, "PositionAction"));
             var route = Bind(new SimpleButton(), new RouteEnabledBinder("Enabled", order, "PositionAction"));
             var account = Bind(new SimpleButton(), new AccountEnabledBinder("Enabled", order, "PositionAction"));
-            var routeDuration = Bind(new SimpleButton(), new RouteDurationEnabledBinder("Enabled", order, "PositionAction"));
+            var routeDuration = Bind(new SimpleButton { Enabled = false }, new RouteDurationEnabledBinder("Enabled", order, "PositionAction"));
             Assert.False(duration.Enabled);
             Assert.False(route.Enabled);
             Assert.False(account.Enabled);
@@ -79,9 +79,9 @@ namespace Tests
         {
             var flag = new Flag { Value = true };
             var order = new OrderInfo { Route = "", QuantityMultiplier = 2 };
-            var layout = Bind(new LayoutControlItem(), new LayoutItemVisibilityBinder("Visibility", flag, "Value"));
-            var date = Bind(new LayoutControlItem(), new DurationDateVisibilityBinder("Visibility", flag, "Value"));
-            var inverted = Bind(new CheckEdit(), new InvertingBinder("Checked", flag, "Value"));
+            var layout = Bind(new LayoutControlItem { Visibility = LayoutVisibility.Never }, new LayoutItemVisibilityBinder("Visibility", flag, "Value"));
+            var date = Bind(new LayoutControlItem { Visibility = LayoutVisibility.Never }, new DurationDateVisibilityBinder("Visibility", flag, "Value"));
+            var inverted = Bind(new CheckEdit { Checked = true }, new InvertingBinder("Checked", flag, "Value"));
             var hasRoute = Bind(new SimpleButton(), new IsStringEmptyBinder("Enabled", order, "Route"));
             var radio = Bind(new CheckEdit(), new RadioGroupBinder("Checked", order, "QuantityMultiplier", 2));
             Assert.Equal(LayoutVisibility.Always, layout.Visibility);

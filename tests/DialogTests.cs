@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using AnalyzerInterface;
@@ -42,50 +43,59 @@ namespace Tests
         }
 
         [Fact]
-        public void ActivationRulesAreReadEditedAndWrittenBackOnOk()
+        public void ActivationRulesAreAddedEditedWrittenBackOnOkAndReadAgain()
         {
-            using (var t = new Ticket(o => o.ActivationCondition = "IBM>=50(STT)&MSFT<20(DTT)"))
+            using (var t = new Ticket())
             {
+                t.Instruments.Add("ES", 5000, 109, 0.25);
                 var start = new DateTime(2027, 1, 4, 9, 30, 0);
-                var messages = 0;
+                var errors = new List<string>();
+                Assert.False(t.Get<CheckEdit>("_chkActivationRule").Checked);
                 Modal.Answer<ActivationRulesForm>(() => t.Get<SimpleButton>("btnActivationRule").PerformClick(), form =>
                 {
+                    form.Model.OnError += (s, e) => errors.Add(e);
                     var view = Modal.Field<GridView>(form, "viewRules");
-                    Assert.Equal(2, view.RowCount);
-                    Assert.Equal(">=", view.GetRowCellDisplayText(0, view.Columns["RelOperator"]));
-                    Assert.Equal("and", view.GetRowCellDisplayText(0, view.Columns["Conditional"]));
-                    Assert.Equal("MSFT", view.GetRowCellDisplayText(1, view.Columns["Symbol"]));
-                    Assert.Equal("<", view.GetRowCellDisplayText(1, view.Columns["RelOperator"]));
-                    Assert.Equal("DTT", view.GetRowCellDisplayText(1, view.Columns["Trigger"]));
-
+                    Assert.Equal(0, view.RowCount);
+                    Modal.Field<CheckEdit>(form, "chkCondition").Checked = true;
                     var symbol = Modal.Field<TextEdit>(form, "txtSymbol");
                     var add = Modal.Field<SimpleButton>(form, "btnAdd");
                     Action<string> addRule = s => { symbol.MaskBox.Text = s; add.PerformClick(); };
-                    Action<string> refused = s => Modal.Answer<Form>(() => addRule(s), box => { messages++; box.Close(); }, f => f != form && f != t.Form);
+                    Action<string> refused = s => Modal.Answer<Form>(() => addRule(s), box => { Assert.Equal(form.Text, box.Text); box.Close(); }, f => f != form && f != t.Form);
                     refused("ZZZ");
-                    addRule("IBM");
-                    addRule("MSFT");
-                    refused("IBM");
+                    foreach (var s in new[] { "IBM", "MSFT", "ES", "IBM" }) addRule(s);
+                    refused("MSFT");
+                    Assert.Equal(new[] { "Can't find symbol:\"ZZZ\"", "Number of rules must be 4 or less" }, errors);
                     Assert.Equal(4, view.RowCount);
 
-                    view.FocusedRowHandle = 1;
+                    Modal.Choose(view, 1, "RelOperator", "<");
+                    Modal.Choose(view, 1, "Trigger", "DTT");
+                    Modal.Click(view, 2, "Price");
+                    ((NumericUpDown)view.ActiveEditor).UpButton();
+                    view.FocusedRowHandle = 3;
                     Modal.Field<SimpleButton>(form, "btnDelete").PerformClick();
                     Modal.Field<CheckEdit>(form, "chkStartTime").Checked = true;
                     Modal.Field<DateEdit>(form, "dateStartTime").DateTime = start;
                     Modal.Field<SimpleButton>(form, "OKButton").PerformClick();
                 });
-                Assert.Equal(2, messages);
-                Assert.Equal("IBM>=50(STT)&IBM>=155(STT)&MSFT>=410(STT)", t.Order.ActivationCondition);
+                Assert.Equal("IBM>=155(STT)&MSFT<410(DTT)&ES>=5000.25(STT)", t.Order.ActivationCondition);
                 Assert.Equal(start, t.Order.ActivationTime);
                 Assert.Null(t.Order.ActivationEndTime);
                 Assert.True(t.Get<CheckEdit>("_chkActivationRule").Checked);
 
                 Modal.Answer<ActivationRulesForm>(() => t.Get<SimpleButton>("btnActivationRule").PerformClick(), form =>
                 {
+                    var view = Modal.Field<GridView>(form, "viewRules");
+                    Assert.Equal(3, view.RowCount);
+                    Assert.Equal("and", view.GetRowCellDisplayText(0, view.Columns["Conditional"]));
+                    Assert.Equal("<", view.GetRowCellDisplayText(1, view.Columns["RelOperator"]));
+                    Assert.Equal("DTT", view.GetRowCellDisplayText(1, view.Columns["Trigger"]));
+                    Assert.Equal("ES", view.GetRowCellDisplayText(2, view.Columns["Symbol"]));
+                    Assert.True(Modal.Field<CheckEdit>(form, "chkStartTime").Checked);
+                    Assert.Equal(start, Modal.Field<DateEdit>(form, "dateStartTime").DateTime);
                     Modal.Field<SimpleButton>(form, "btnDelete").PerformClick();
                     Modal.Field<SimpleButton>(form, "hideButton").PerformClick();
                 });
-                Assert.Equal("IBM>=50(STT)&IBM>=155(STT)&MSFT>=410(STT)", t.Order.ActivationCondition);
+                Assert.Equal("IBM>=155(STT)&MSFT<410(DTT)&ES>=5000.25(STT)", t.Order.ActivationCondition);
             }
         }
     }

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using AnalyzerInterface;
+using Host;
+using MarketDataEngine;
 using OrderEntryControls;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -20,6 +23,18 @@ namespace Tests
                 ContractSize = 100, Quantity = quantity, Side = quantity > 0 ? Side.Buy : Side.Sell,
                 OpenClose = PositionOpenClose.Open, IsRollTarget = true,
             };
+        }
+    }
+
+    /// <summary>The host's feed, recording the spread prices that the ticket hands it.</summary>
+    class RecordingFeed : MarketDataFeed, IOrderMarketDataProvider
+    {
+        public readonly List<double> SpreadPrices = new List<double>();
+
+        public new void UpdateSpreadPrice(double price)
+        {
+            SpreadPrices.Add(price);
+            base.UpdateSpreadPrice(price);
         }
     }
 
@@ -77,6 +92,14 @@ namespace Tests
             var bounds = view.GridControl.GetCellBounds(view, rowHandle, view.Columns[fieldName]);
             var e = new MouseEventArgs(button, 1, bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2, 0);
             typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view.GridControl, new object[] { e });
+        }
+
+        /// <summary>Clicks a grid cell and picks a choice of its drop-down editor by its text.</summary>
+        public static void Choose(DevExpress.XtraGrid.Views.Grid.GridView view, int rowHandle, string fieldName, string text)
+        {
+            Click(view, rowHandle, fieldName);
+            var combo = (ComboBox)view.ActiveEditor;
+            combo.SelectedIndex = combo.Items.IndexOf(text);
         }
 
         /// <summary>A control of a form by its field name.</summary>

@@ -9,20 +9,13 @@ namespace Tests
     /// <summary>J6: editing the legs in the grid.</summary>
     public class LegTests
     {
-        private static void Choose(SeparatorGridView view, int row, string field, string text)
-        {
-            Modal.Click(view, row, field);
-            var combo = (ComboBox)view.ActiveEditor;
-            combo.SelectedIndex = combo.Items.IndexOf(text);
-        }
-
         [Fact]
         public void SideAndQuantityFollowEachOther()
         {
             using (var t = new Ticket())
             {
                 var legs = t.Get<SeparatorGridView>("LegsView");
-                Choose(legs, 0, "Side", "Sell");
+                Modal.Choose(legs, 0, "Side", "Sell");
                 Assert.Equal(-1, t.Order.Legs[0].Quantity);
 
                 Modal.Click(legs, 1, "Quantity");
@@ -40,7 +33,7 @@ namespace Tests
                 var legs = t.Get<SeparatorGridView>("LegsView");
                 Modal.Click(legs, 1, "StrikePrice");
                 Assert.Equal(new[] { "150", "160", "170" }, ((ComboBox)legs.ActiveEditor).Items.Cast<string>());
-                Choose(legs, 1, "StrikePrice", "170");
+                Modal.Choose(legs, 1, "StrikePrice", "170");
                 Assert.Equal("IBM C170", t.Order.Legs[1].Symbol);
 
                 var later = Make.Option(150, 1);
@@ -48,7 +41,7 @@ namespace Tests
                 t.Order.AllTargetOptions = t.Order.AllTargetOptions.Concat(new[] { later }).ToList();
                 t.Order.Legs[1].StrikePrice = 165;
                 Assert.Null(t.Order.Legs[1].Symbol);
-                Choose(legs, 1, "ExpirationDate", "Feb 19, 27");
+                Modal.Choose(legs, 1, "ExpirationDate", "Feb 19, 27");
                 Assert.Equal(later.ExpirationDate, t.Order.Legs[1].ExpirationDate);
                 Assert.Equal("Invalid Strike Price", t.Generated.Status);
                 Assert.False(t.Generated.AllowTrade);

@@ -77,18 +77,18 @@ namespace Tests
         public void PropertyErrorsOfAnOptionLeg()
         {
             var leg = Make.Option(150, 1);
-            leg.StrikePrice = null;
+            leg.SetPropertyError("StrikePrice", "Invalid Strike Price");
             var info = new ErrorInfo();
             leg.GetPropertyError("StrikePrice", info);
-            Assert.Equal("Strike can't be empty.", info.ErrorText);
+            Assert.Equal("Invalid Strike Price", info.ErrorText);
             Assert.Equal(ErrorType.Critical, info.ErrorType);
 
-            leg.SetPropertyError("StrikePrice", "Invalid Strike Price");
+            leg.ClearPropertyErrors();
             info = new ErrorInfo();
             leg.GetPropertyError("StrikePrice", info);
-            Assert.Equal("Invalid Strike Price", info.ErrorText);
+            Assert.Null(info.ErrorText);
 
-            leg.ClearPropertyErrors();
+            leg.StrikePrice = null;
             leg.InstrType = InstrumentType.Equity;
             info = new ErrorInfo();
             leg.GetPropertyError("StrikePrice", info);

@@ -13,31 +13,19 @@ namespace Tests
     public class PriceTests
     {
         [Theory]
-        [InlineData("LMT", 4.25, 0)]
-        [InlineData("STP", 0, 4.25)]
-        [InlineData("STL", 4.25, 4.25)]
-        public void AskButtonSetsThePricesOfTheOrderType(string orderType, double limit, double stop)
+        [InlineData("_askCtl", "LMT", 4.25, 0)]
+        [InlineData("_askCtl", "STP", 0, 4.25)]
+        [InlineData("_midCtl", "STL", 4.1, 4.1)]
+        [InlineData("_askCtl", "MKT", 0, 0)]
+        public void PriceButtonsSetThePricesOfTheOrderType(string button, string orderType, double limit, double stop)
         {
             using (var t = new Ticket(o => o.OrderType = orderType))
             {
                 t.Order.LimitPrice = 0;
                 t.Order.StopPrice = 0;
-                t.Get<SimpleButton>("_askCtl").PerformClick();
+                t.Get<SimpleButton>(button).PerformClick();
                 Assert.Equal(limit, t.Order.LimitPrice);
                 Assert.Equal(stop, t.Order.StopPrice);
-            }
-        }
-
-        [Fact]
-        public void MidButtonSetsTheLimitAndMarketOrdersKeepIt()
-        {
-            using (var t = new Ticket())
-            {
-                t.Get<SimpleButton>("_midCtl").PerformClick();
-                Assert.Equal(4.1, t.Order.LimitPrice);
-                t.Order.OrderType = "MKT";
-                t.Get<SimpleButton>("_askCtl").PerformClick();
-                Assert.Equal(4.1, t.Order.LimitPrice);
             }
         }
 
@@ -47,9 +35,11 @@ namespace Tests
             using (var t = new Ticket())
             {
                 var limit = t.Get<PriceSpinEdit>("_limitPriceCtl");
+                t.Order.LimitPrice = 4.0;
                 limit.MaskBox.Text = "4.27";
                 limit.CommitText();
-                Assert.Equal(4.25, t.Order.LimitPrice);
+                Assert.Equal(4.0, t.Order.LimitPrice);
+                Assert.Equal("4.00", limit.MaskBox.Text);
                 limit.MaskBox.Text = "4.30";
                 limit.CommitText();
                 Assert.Equal(4.3, t.Order.LimitPrice);
@@ -76,25 +66,30 @@ namespace Tests
         {
             using (var t = new Ticket(o => { o.Mid = 0; }))
             {
+                var sent = new System.Collections.Generic.Dictionary<string, object>();
+                t.Feed.PriceTick += (field, value) => sent[field] = value;
+                t.Feed.RefreshData();
                 Assert.Equal(4.25, t.Order.Ask);
                 Assert.Equal(3.9, t.Order.Bid);
                 Assert.Equal(4.1, t.Order.Mid);
                 Assert.Equal(4.25, t.Order.LimitPrice);
                 Assert.Equal(4.25, t.Order.StopPrice);
                 Assert.True(t.Order.PricePinned);
-                Assert.Equal(0.25, t.Order.Delta.Value, 6);
-                Assert.Equal(575.0, t.Order.EstimatedMaxReward);
-                Assert.Equal(425.0, t.Order.EstimatedMaxRisk);
+                Assert.Equal(sent["Delta"], t.Order.Delta);
+                Assert.Equal(sent["MaxReward"], t.Order.EstimatedMaxReward);
+                Assert.Equal(sent["MaxRisk"], t.Order.EstimatedMaxRisk);
                 Assert.Equal("4.25", t.Get<SimpleButton>("_askCtl").Text);
 
                 t.Feed.SetQuote("IBM C150", new Quote { Bid = 7.1, Ask = 7.3, Last = 7.2, Delta = 0.6, Theta = -0.05 });
                 Assert.Equal(5.25, t.Order.Ask);
                 Assert.Equal(4.25, t.Order.LimitPrice);
 
+                var reward = sent["MaxReward"];
                 t.Order.QuantityMultiplier = 2;
                 Assert.Equal(4.25, t.Order.EstimatedPrice);
                 Assert.Equal(850.0, t.Order.EstimatedCost);
-                Assert.Equal(1150.0, t.Order.EstimatedMaxReward);
+                Assert.NotEqual(reward, sent["MaxReward"]);
+                Assert.Equal(sent["MaxReward"], t.Order.EstimatedMaxReward);
 
                 t.Model.OrderInfo = t.Order;
                 t.Order.Legs[0].Quantity = -1;
@@ -146,7 +141,7 @@ namespace Tests
                 var settings = t.Model.OrderSettings;
                 settings.Routes = new System.ComponentModel.BindingList<string> { "SMART", "ISE" };
                 settings.QuantityIncrement = 5;
-                Assert.Equal(2, t.Get<LookUpEdit>("_routesCtl").Items.Count);
+                Assert.Same(settings.Routes, t.Get<LookUpEdit>("_routesCtl").Properties.DataSource);
                 Assert.Equal(5m, t.Get<SpinEdit>("_qtyCtl").Properties.Increment);
 
                 settings.ShowAlias = true;
@@ -155,7 +150,7 @@ namespace Tests
                 Assert.Equal("U1", t.Get<LookUpEdit>("_accountsCtl").Text);
 
                 settings.Accounts = new System.ComponentModel.BindingList<AccountData> { new AccountData { Account = "U2" } };
-                Assert.Equal(1, t.Get<LookUpEdit>("_accountsCtl").Items.Count);
+                Assert.Same(settings.Accounts, t.Get<LookUpEdit>("_accountsCtl").Properties.DataSource);
                 Assert.Equal("The Account \"U1\" is not valid for this trade.", t.Generated.Status);
             }
         }

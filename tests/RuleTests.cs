@@ -26,7 +26,7 @@ namespace Tests
         {
             var settings = new OrderSettings();
             settings.Accounts.Add(new AccountData { Account = "U1" });
-            var generated = new GeneratedProperty { OrderMarketDataProvider = new MarketDataFeed(), PositionOpenCloseProvider = positions };
+            var generated = new GeneratedProperty { OrderMarketDataProvider = new RecordingFeed(), PositionOpenCloseProvider = positions };
             generated.Attach(order, settings);
             return generated;
         }
@@ -36,11 +36,14 @@ namespace Tests
             { o => o.UnderlyingSymbol = null, "Please enter a symbol in the Underlying field above." },
             { o => o.OrderType = "", "Please select Order Type from the drop-down menu." },
             { o => o.Route = null, "Please select order Route from the drop-down menu." },
+            { o => { o.Account = "U9"; o.Route = null; }, "Please select order Route from the drop-down menu." },
             { o => o.Duration = null, "Please select order Duration." },
             { o => o.Account = null, "Please select an Account from the drop-down menu." },
             { o => o.Account = "U9", "The Account \"U9\" is not valid for this trade." },
             { o => o.QuantityMultiplier = 0, "Order quantity must be greater than zero." },
             { o => { o.Duration = "GTD"; o.DurationDate = DateTime.Today.AddDays(-1); }, "Please enter Duration date." },
+            { o => { o.Legs.RemoveAt(1); o.LimitPrice = 0; }, "Limit price cannot be 0." },
+            { o => { o.Legs.RemoveAt(1); o.OrderType = "STP"; }, "Stop price cannot be 0." },
             { o => o.Legs[0].Quantity = 0, "Please check Quantity/≈Quantity for the leg with symbol IBM C150." },
             { o => o.Legs[0].StrikePrice = null, "Strike can't be empty." },
             { o => o.Legs[0].OptionType = OptionType.Undefined, "Please select option type from the drop-down menu." },
@@ -73,14 +76,15 @@ namespace Tests
         }
 
         [Fact]
-        public void ASingleLegNeedsItsPrices()
+        public void TheSpreadPriceFollowsTheLimitOrTheStopByOrderType()
         {
-            var order = Order(Make.Option(150, 1));
-            order.LimitPrice = 0;
-            Assert.Equal("Limit price cannot be 0.", Attach(order).Status);
-            order = Order(Make.Option(150, 1));
+            var order = Order(Make.Option(150, 1), Make.Option(160, -1));
+            var feed = (RecordingFeed)Attach(order).OrderMarketDataProvider;
+            order.LimitPrice = 2.5;
             order.OrderType = "STP";
-            Assert.Equal("Stop price cannot be 0.", Attach(order).Status);
+            order.StopPrice = 3.0;
+            order.LimitPrice = 2.0;
+            Assert.Equal(new[] { 2.0, 2.5, 3.0 }, feed.SpreadPrices);
         }
 
         [Fact]

@@ -16,7 +16,7 @@ namespace Tests
     {
         public readonly Form Form = new Form { Width = 700, Height = 320 };
         public readonly SpreadOrderControl Control = new SpreadOrderControl { Dock = DockStyle.Fill };
-        public readonly MarketDataFeed Feed = new MarketDataFeed();
+        public readonly RecordingFeed Feed = new RecordingFeed();
         public readonly InstrumentStore Instruments = new InstrumentStore();
         public readonly PositionStore Positions = new PositionStore();
         public OrderInfo Order;

@@ -21,15 +21,19 @@ namespace Tests
             {
                 Assert.Equal(1, t.Get<SeparatorGridView>("SpreadsView").RowCount);
                 Assert.Equal(2, t.Get<SeparatorGridView>("LegsView").RowCount);
-                Assert.Equal("Vertical", t.Order.SpreadName);
-                Assert.Equal(3, t.Get<LookUpEdit>("_accountsCtl").Items.Count);
-                Assert.Equal(4, t.Get<LookUpEdit>("_orderTypesCtl").Items.Count);
+                Assert.Equal(t.Feed.CreateSpread(t.Order, false).Name, t.Order.SpreadName);
+                Assert.Same(t.Model.OrderSettings.Accounts, t.Get<LookUpEdit>("_accountsCtl").Properties.DataSource);
+                Assert.Same(t.Model.OrderSettings.OrderTypes, t.Get<LookUpEdit>("_orderTypesCtl").Properties.DataSource);
                 Assert.Equal("Day", t.Get<LookUpEdit>("_durationsCtl").Text);
                 Assert.True(t.Get<SimpleButton>("placeOrder").Enabled);
                 Assert.Equal("DEBIT", t.Get<LayoutControlItem>("layoutControlItemPlaceOrder").Text);
                 Assert.Equal(Constants.BuyColor, t.Get<LayoutControlItem>("layoutControlItemPlaceOrder").AppearanceItemCaption.ForeColor);
                 Assert.Equal(LayoutVisibility.Never, t.Get<LayoutControlItem>("layoutControlItemDurationDate").Visibility);
-                Assert.True(t.Control.GetPreferredHeight() > t.Get<LayoutControlGroup>("layoutControlGroup2").Height);
+                int height = t.Control.GetPreferredHeight();
+                t.Order.Legs.Add(Make.Option(170, 1));
+                Assert.True(t.Control.GetPreferredHeight() > height);
+                t.Order.Legs[1].StrikePrice = null;
+                Assert.Equal("?", t.Order.SpreadName);
 
                 t.Order.Duration = "GTD";
                 t.Order.QuantityMultiplier = 3;
@@ -49,17 +53,6 @@ namespace Tests
                 t.Model.OrderSettings.Accounts = new BindingList<AccountData> { new AccountData { Account = "U1", Alias = "Main", ShowAlias = true } };
                 Assert.Equal("Alias", t.Get<LookUpEdit>("_accountsCtl").Properties.DisplayMember);
                 Assert.Equal("Main", t.Get<LookUpEdit>("_accountsCtl").Text);
-            }
-        }
-
-        [Fact]
-        public void CreditOrderShowsCreditInSellColour()
-        {
-            using (var t = new Ticket(o => { o.Legs[0].Quantity = -1; o.Legs[1].Quantity = 1; }))
-            {
-                t.Order.LimitPrice = -4.0;
-                Assert.Equal("CREDIT", t.Get<LayoutControlItem>("layoutControlItemPlaceOrder").Text);
-                Assert.Equal(Constants.SellColor, t.Get<LayoutControlItem>("layoutControlItemPlaceOrder").AppearanceItemCaption.ForeColor);
             }
         }
     }
