@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
@@ -26,13 +27,11 @@ namespace Example
             settings.Accounts.Add(new AccountData { Account = "U1001", Alias = "Main" });
             settings.Accounts.Add(new AccountData { Account = "U1002", Alias = "IRA" });
             settings.Accounts.Add(new AccountData { Account = "Send to All Accounts", Alias = "Send to All Accounts" });
-            settings.Routes.Add("SMART");
-            settings.Routes.Add("CBOE");
-            settings.Durations.Add(new DurationTag("DAY", "Day"));
-            settings.Durations.Add(new DurationTag("GTC", "GTC"));
-            settings.Durations.Add(new DurationTag("GTD", "GTD"));
             foreach (var type in new[] { "MKT", "LMT", "STP", "STL" })
                 settings.OrderTypes.Add(new OrderTypeTag(type, type));
+            // Handing in new lists rebinds the settings, which sizes the drop-downs to them.
+            settings.Routes = new BindingList<string> { "SMART", "CBOE" };
+            settings.Durations = new BindingList<DurationTag> { new DurationTag("DAY", "Day"), new DurationTag("GTC", "GTC"), new DurationTag("GTD", "GTD") };
             settings.ShowConfirmation = true;
 
             var expiration = DateTime.Today.AddDays(30);

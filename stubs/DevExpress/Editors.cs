@@ -265,6 +265,7 @@ namespace DevExpress.XtraEditors
             if (Properties.MinValue != 0 || Properties.MaxValue != 0)
                 value = Math.Max(Properties.MinValue, Math.Min(Properties.MaxValue, value));
             Value = value;
+            MaskBox.Text = Properties.DisplayFormat.GetDisplayText(EditValue);
         }
 
         protected override void OnEditValueChanged()

@@ -298,6 +298,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         private object _dataSource;
         private string _displayMember;
+        private int _dropDownRows = 7;
 
         public override string EditorTypeName { get { return "LookUpEdit"; } }
         public object DataSource { get { return _dataSource; } set { _dataSource = value; OnPropertiesChanged(); } }
@@ -306,7 +307,7 @@ namespace DevExpress.XtraEditors.Repository
         public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
         public bool ShowHeader { get; set; } = true;
         public bool ShowFooter { get; set; } = true;
-        public int DropDownRows { get; set; } = 7;
+        public int DropDownRows { get { return _dropDownRows; } set { _dropDownRows = value; OnPropertiesChanged(); } }
         public bool PopupSizeable { get; set; } = true;
         public BestFitMode BestFitMode { get; set; }
         public Size PopupFormMinSize { get; set; }
