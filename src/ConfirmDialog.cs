@@ -33,6 +33,7 @@ namespace OrderEntryControls {
         public int SetData(List<RowInformtion> ri, TreeListNode parent, bool inside) {
             var width = 0;
             var g = CreateGraphics();
+            var bold = new Font(this.Font, FontStyle.Bold);
             // Depth is the number of ancestors including parent, which is 0 for top-level rows.
             var depth = 0;
             TreeListNode tn = parent;
@@ -48,7 +49,7 @@ namespace OrderEntryControls {
                 }
                 // Text is measured bold so that bold rows fit, and 10 px of indent is allowed per
                 // level. For example, at depth 1 a 120 px text needs 140 px.
-                var n = g.MeasureString(desc,new Font(this.Font,FontStyle.Bold));
+                var n = g.MeasureString(desc,bold);
                 width = Math.Max(width, (int) (n.Width + (depth + 1)*10));
 
                 var tln = treeList1.AppendNode(new object[] {desc}, parent);
@@ -58,6 +59,8 @@ namespace OrderEntryControls {
                     width = Math.Max(width, SetData(r.Child, tln, true));
                 }
             } 
+            bold.Dispose();
+            g.Dispose();
             if (inside) {
                 return width;
             }

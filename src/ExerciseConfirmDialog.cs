@@ -296,6 +296,7 @@ namespace OrderEntryControls
         {
             int treeWidth = 0;
             var gr = CreateGraphics();
+            var bold = new Font(Font, FontStyle.Bold);
             var level = 0;
             var p = parent;
             if (!inside)
@@ -319,7 +320,7 @@ namespace OrderEntryControls
                 }
 
                 // Every row is measured in bold, so bold rows are sure to fit.
-                var len = gr.MeasureString(msg, new Font(Font, FontStyle.Bold));
+                var len = gr.MeasureString(msg, bold);
 
                 // Each nesting level is allowed 10 px of indent, plus one extra step. For example,
                 // a 150 px child row at level 1 needs 150 + 2*10 = 170 px.
@@ -336,6 +337,8 @@ namespace OrderEntryControls
                     treeWidth = Math.Max(treeWidth, SetData(rr.Child, nod, true));
                 }
             }
+            bold.Dispose();
+            gr.Dispose();
             if (inside)
             {
                 return treeWidth;

@@ -99,8 +99,8 @@ namespace OrderEntryControls
             
             _bEnableValidation = true;
 
-            // CheckRollExpirations may set a CantRoll status here, but the Validate call below
-            // overwrites Status and AllowTrade on every path once a leg exists.
+            // CheckRollExpirations may set a CantRoll status here. Validate runs the same check
+            // last, so the roll block stays once a leg exists.
             CheckRollExpirations();
 
             // The order matters. recalculate fills the estimates, Validate sets Status and
@@ -565,9 +565,10 @@ namespace OrderEntryControls
                 if (pp == null) return;
 
                 IOrderLegInfo opt = null;
-                // Errors are cleared before each edit. A missing strike error is set again below
-                // if the option still cannot be found.
-                pp.ClearPropertyErrors();
+                // Errors are cleared before an edit that looks the option up again. A missing
+                // strike error is set again below if the option still cannot be found.
+                if (e.PropertyName == "ExpirationDate" || e.PropertyName == "StrikePrice" || e.PropertyName == "OptionType")
+                    pp.ClearPropertyErrors();
                 switch (e.PropertyName)
                 {
                     case "Quantity":
@@ -581,9 +582,8 @@ namespace OrderEntryControls
                         break;
 
                     case "ExpirationDate":  
-                        // Only a change of expiry marks the strike as invalid. A change of strike
-                        // or option type that finds no match just clears the symbol, and Validate
-                        // then reports other errors.
+                        // A change of expiry, strike or option type that finds no option marks
+                        // the strike as invalid and clears the symbol.
                         opt = findOption(pp);
                         if (opt == null)
                         {
@@ -611,6 +611,7 @@ namespace OrderEntryControls
                         opt = findOption(pp);
                         if (opt == null)
                         {
+                            pp.SetPropertyError("StrikePrice", "Invalid Strike Price");
                             pp.Symbol = null;
                             pp.ExpiryType = null;
                             OrderMarketDataProvider.Clear();
@@ -820,6 +821,9 @@ namespace OrderEntryControls
                 }
             }
 
+            // An open or close mismatch on a leg whose open or close was chosen explicitly is only
+            // a warning: the remaining checks still run.
+            string warning = null;
             foreach (var l in _oinfo.Legs)
             {
                 if (l.Quantity == 0)
@@ -883,23 +887,25 @@ namespace OrderEntryControls
                         {
                             Status = string.Format(Resources.Ordermayberejected1, l.Symbol, err);
                             // On a mismatch the trade is still allowed when the user chose open or
-                            // close explicitly, but not when it was left Unknown. Either way the
-                            // loop returns, so later legs and the symbol and contract checks are
-                            // skipped.
+                            // close explicitly, but not when it was left Unknown. An explicit
+                            // choice keeps the warning, and later legs and the symbol and contract
+                            // checks still run.
                             if (l.OpenClose == PositionOpenClose.Unknown)
+                            {
                                 AllowTrade = false;
-                            else
-                                AllowTrade = true;
-                            return;
+                                return;
+                            }
+                            warning = Status;
                         }
                         else if (optype != l.OpenClose)
                         {
                             Status = string.Format(Resources.Ordermayberejected2, l.Symbol, optype);
                             if (l.OpenClose == PositionOpenClose.Unknown)
+                            {
                                 AllowTrade = false;
-                            else
-                                AllowTrade = true;
-                            return;
+                                return;
+                            }
+                            warning = Status;
                         }
                     }
                 }
@@ -924,9 +930,11 @@ namespace OrderEntryControls
                 return;
             }
 
-            // On success the status is set to a single space, not an empty string.
-            Status = " ";
+            // On success the status is the last open or close warning, or else a single space,
+            // not an empty string. A roll that can't be made still blocks the trade.
+            Status = warning ?? " ";
             AllowTrade = true;
+            CheckRollExpirations();
         }
 
         #region order calc

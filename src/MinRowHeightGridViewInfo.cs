@@ -26,7 +26,7 @@ namespace OrderEntryControls
             return
               Convert.ToInt32(
                 PaintAppearance.Row.CalcTextSize(GInfo.Cache, "Gq",
-                  Int32.MaxValue).Width) + v.RowHeightPad;
+                  Int32.MaxValue).Height) + v.RowHeightPad;
         }
 
         protected override GridCellInfo

@@ -167,12 +167,14 @@ namespace OrderEntryControls
 
                 if (dialog.ShowDialog() != DialogResult.OK)
                     {
+                    dialog.Dispose();
                     return;
                     }
 
                 // Ticking the dialog's do-not-show option turns confirmations off for later
                 // orders, including the remaining accounts of the same batch.
                 OrderSettings.ShowConfirmation = !dialog.DoNotShowNextTime;
+                dialog.Dispose();
                 }
 
             if (PlaceOrder != null)

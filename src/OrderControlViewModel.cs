@@ -86,6 +86,7 @@ namespace OrderEntryControls
 
                 DataModel.OrderInfo.ActivationCondition = dlg.Model.ActivationCondition;
                 }
+            dlg.Dispose();
             }
 
         private void GeneratedInfoPropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -666,6 +666,7 @@ namespace OrderEntryControls
 
                 _advancedOptions = value;
                 RaisePropertyChanged("AdvancedOptions");
+                RaisePropertyChanged("OrderDescription");
             }
         }
 

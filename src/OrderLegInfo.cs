@@ -273,7 +273,7 @@ namespace OrderEntryControls
                     return;
 
                 _instrument = value;
-                RaisePropertyChanged("IInstrument");
+                RaisePropertyChanged("InstrType");
             }
         }
 

@@ -130,8 +130,9 @@ namespace OrderEntryControls
                 MinValue = _formatter.MinValue;
                 MaxValue = _formatter.MaxValue;
             } finally {
-                // Ends the update without applying the usual change notification.
-                CancelUpdate();
+                // Ends the update and applies the change notification once, so editors using this
+                // item show the new settings.
+                EndUpdate();
             }
         }
     }

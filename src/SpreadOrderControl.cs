@@ -202,6 +202,7 @@ namespace OrderEntryControls
             Font f = new Font( e.Appearance.Font.FontFamily, e.Appearance.Font.Size + 4 );
             Brush br = new SolidBrush( Color.FromArgb( 127, e.Appearance.ForeColor ) );
             e.Graphics.DrawString( "No options selected. Click on the Options tab to select strikes to trade.", f, br, new RectangleF( e.Bounds.X, e.Bounds.Y, e.Bounds.Width, e.Bounds.Height ), sf );
+            sf.Dispose(); f.Dispose(); br.Dispose();
         }
 
         /// <summary>

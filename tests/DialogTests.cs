@@ -43,6 +43,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AConditionSetAgainReplacesTheRules()
+        {
+            var instruments = new Host.InstrumentStore();
+            instruments.Add("IBM", 155, 109, 0.01);
+            var model = new ActivationRulesDataModel { InstrumentProvider = instruments, ActivationConditionSet = true };
+            model.ActivationCondition = "IBM>=155(STT)";
+            model.ActivationCondition = "IBM>=155(STT)";
+            model.OkClicked();
+            Assert.Equal("IBM>=155(STT)", model.ActivationCondition);
+        }
+
+        [Fact]
         public void ActivationRulesAreAddedEditedWrittenBackOnOkAndReadAgain()
         {
             using (var t = new Ticket())

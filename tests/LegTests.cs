@@ -35,6 +35,12 @@ namespace Tests
                 Assert.Equal(new[] { "150", "160", "170" }, ((ComboBox)legs.ActiveEditor).Items.Cast<string>());
                 Modal.Choose(legs, 1, "StrikePrice", "170");
                 Assert.Equal("IBM C170", t.Order.Legs[1].Symbol);
+                Modal.Choose(legs, 1, "OptionType", "Put");
+                Assert.Null(t.Order.Legs[1].Symbol);
+                Assert.Equal("Invalid Strike Price", t.Generated.Status);
+                Assert.False(t.Generated.AllowTrade);
+                Modal.Choose(legs, 1, "OptionType", "Call");
+                Assert.True(t.Generated.AllowTrade);
 
                 var later = Make.Option(150, 1);
                 later.ExpirationDate = new System.DateTime(2027, 2, 19);
@@ -43,6 +49,9 @@ namespace Tests
                 Assert.Null(t.Order.Legs[1].Symbol);
                 Modal.Choose(legs, 1, "ExpirationDate", "Feb 19, 27");
                 Assert.Equal(later.ExpirationDate, t.Order.Legs[1].ExpirationDate);
+                Assert.Equal("Invalid Strike Price", t.Generated.Status);
+                Assert.False(t.Generated.AllowTrade);
+                t.Order.Legs[1].Quantity = -2;
                 Assert.Equal("Invalid Strike Price", t.Generated.Status);
                 Assert.False(t.Generated.AllowTrade);
             }

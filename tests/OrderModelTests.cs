@@ -26,6 +26,11 @@ namespace Tests
             order.NotificationsOff = true;
             order.Ask = 2;
             Assert.Single(raised);
+
+            var leg = Make.Option(150, 1);
+            leg.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
+            leg.InstrType = InstrumentType.Equity;
+            Assert.Equal("InstrType", raised[1]);
         }
 
         [Fact]
@@ -62,7 +67,10 @@ namespace Tests
             Assert.Equal("REPLACE 2 +1 IBM", order.OrderDescription);
 
             order.Legs.Add(Make.Option(150, -1, OptionType.Put));
+            var raised = new List<string>();
+            order.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
             order.AdvancedOptions = "EXO=1";
+            Assert.Contains("OrderDescription", raised);
             Assert.Equal($"Exercise 2 {Make.Expiration.ToShortDateString()} 150 Short Put(s)", order.OrderDescription);
         }
 

@@ -62,6 +62,16 @@ namespace Tests
         }
 
         [Fact]
+        public void AFormatterHandedToAnEditorReformatsItsText()
+        {
+            var edit = new PriceSpinEdit();
+            edit.Properties.Increment = 0.01m;
+            edit.EditValue = -2.5m;
+            edit.Properties.Formatter = FormattersFactory.GetPriceFormatterCR();
+            Assert.Equal("2.50 (CR)", edit.Text);
+        }
+
+        [Fact]
         public void TicksAreRoundedSeedThePricesOnceAndRecalculateTheEstimates()
         {
             using (var t = new Ticket(o => { o.Mid = 0; }))

@@ -155,6 +155,27 @@ namespace Tests
             order.Legs[0].OpenClose = PositionOpenClose.Close;
             Assert.True(generated.AllowTrade);
             Assert.Equal(" ", generated.Status);
+
+            order = Order(Make.Option(150, -3), Make.Option(160, 0));
+            order.PositionAction = PositionActionType.Close;
+            order.Legs[0].OpenClose = PositionOpenClose.Close;
+            generated = Attach(order, positions);
+            Assert.Equal("Please check Quantity/≈Quantity for the leg with symbol IBM C160.", generated.Status);
+            Assert.False(generated.AllowTrade);
+        }
+
+        [Fact]
+        public void ARollWithALegWithoutSymbolAndNoTargetsStaysBlocked()
+        {
+            var order = Order(Make.Option(150, 1));
+            order.PositionAction = PositionActionType.Roll;
+            order.AllTargetOptions = new OrderLegInfo[0];
+            order.Legs[0].Symbol = null;
+            var generated = Attach(order);
+            Assert.Equal("You can't open a roll order without positions to close.", generated.Status);
+            Assert.False(generated.AllowTrade);
+            order.LimitPrice = 2.5;
+            Assert.False(generated.AllowTrade);
         }
     }
 }

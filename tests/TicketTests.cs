@@ -4,6 +4,7 @@ using System.Linq;
 using AnalyzerInterface;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
 using OrderEntryControls;
@@ -21,6 +22,9 @@ namespace Tests
             {
                 Assert.Equal(1, t.Get<SeparatorGridView>("SpreadsView").RowCount);
                 Assert.Equal(2, t.Get<SeparatorGridView>("LegsView").RowCount);
+                var legsInfo = (GridViewInfo)t.Get<SeparatorGridView>("LegsView").GetViewInfo();
+                var rowText = legsInfo.GInfo.Graphics.MeasureString("Gq", legsInfo.PaintAppearance.Row.Font, int.MaxValue);
+                Assert.Equal(Convert.ToInt32(rowText.Height) + t.Get<SeparatorGridView>("LegsView").RowHeightPad, legsInfo.CalcRowHeight(legsInfo.GInfo.Graphics, 0, 0, 0));
                 Assert.Equal(t.Feed.CreateSpread(t.Order, false).Name, t.Order.SpreadName);
                 Assert.Same(t.Model.OrderSettings.Accounts, t.Get<LookUpEdit>("_accountsCtl").Properties.DataSource);
                 Assert.Same(t.Model.OrderSettings.OrderTypes, t.Get<LookUpEdit>("_orderTypesCtl").Properties.DataSource);

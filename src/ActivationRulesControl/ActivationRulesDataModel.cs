@@ -102,7 +102,8 @@ namespace OrderEntryControls.ActivationRulesControl
             set
             {
                 _actRule = value;
-                // The parsed items are added to the existing list. It is not cleared first.
+                // The list is cleared first, so the parsed items replace any earlier ones.
+                _lstItems.Clear();
                 ParseActivationConditionString(value);
             }
         }
