@@ -99,10 +99,6 @@ namespace OrderEntryControls
             
             _bEnableValidation = true;
 
-            // CheckRollExpirations may set a CantRoll status here. Validate runs the same check
-            // last, so the roll block stays once a leg exists.
-            CheckRollExpirations();
-
             // The order matters. recalculate fills the estimates, Validate sets Status and
             // AllowTrade, and RebuildSpread must run before Subscribe so _spread is current. A
             // pinned price is kept: the first tick only overwrites the limit and stop prices when
