@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>J10: each binder formats its bound value as its code says, and follows changes.</summary>
+    /// <summary>Each binder formats its bound value as its code says, and follows changes.</summary>
     public class BinderTests
     {
         private class Flag : INotifyPropertyChanged

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>J8, J9: the activation-rule and exercise dialogs.</summary>
+    /// <summary>The activation-rule and exercise dialogs.</summary>
     public class DialogTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>J6: editing the legs in the grid.</summary>
+    /// <summary>Editing the legs in the grid.</summary>
     public class LegTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>J11: the order model's notifications, copy, descriptions and leg errors.</summary>
+    /// <summary>The order model's notifications, copy, descriptions and leg errors.</summary>
     public class OrderModelTests
     {
         [Fact]

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>J4, J7: placing the order, and the order actions and analysis.</summary>
+    /// <summary>Placing the order, and the order actions and analysis.</summary>
     public class OrderTests
     {
         [Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>J2, J3: prices set from the buttons and the spin boxes, and from the feed's ticks.</summary>
+    /// <summary>Prices set from the buttons and the spin boxes, and from the feed's ticks.</summary>
     public class PriceTests
     {
         [Theory]
@@ -122,7 +122,7 @@ namespace Tests
         }
     }
 
-    /// <summary>J5, J12: clearing the ticket and the host changing the settings.</summary>
+    /// <summary>Clearing the ticket and the host changing the settings.</summary>
     public class ClearAndSettingsTests
     {
         [Fact]

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>J1: the ticket shows the order handed in by the host.</summary>
+    /// <summary>The ticket shows the order handed in by the host.</summary>
     public class TicketTests
     {
         [Fact]
