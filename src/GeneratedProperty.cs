@@ -50,16 +50,16 @@ namespace OrderEntryControls
             // shows.
             if (_oinfo != null)
             {
-                ((INotifyPropertyChanged)_oinfo).PropertyChanged -= _oinfo_PropertyChanged;
+                _oinfo.PropertyChanged -= _oinfo_PropertyChanged;
                 foreach (var l in _oinfo.Legs)
                 {
-                    ((INotifyPropertyChanged)l).PropertyChanged -= leg_PropertyChanged;
+                    l.PropertyChanged -= leg_PropertyChanged;
                 }
             }
 
             if (_osettings != null)
             {
-                ((INotifyPropertyChanged)_osettings).PropertyChanged -= _osettings_PropertyChanged;
+                _osettings.PropertyChanged -= _osettings_PropertyChanged;
             }
 
             // Clears subscriptions made for the previous order so its ticks do not update the new
@@ -69,13 +69,13 @@ namespace OrderEntryControls
             _oinfo = oi;
             _osettings = os;
             
-            ((INotifyPropertyChanged)_oinfo).PropertyChanged += _oinfo_PropertyChanged;
+            _oinfo.PropertyChanged += _oinfo_PropertyChanged;
             foreach (var l in _oinfo.Legs)
             {
-                ((INotifyPropertyChanged)l).PropertyChanged += leg_PropertyChanged;
+                l.PropertyChanged += leg_PropertyChanged;
             }
 
-            ((INotifyPropertyChanged)_osettings).PropertyChanged += _osettings_PropertyChanged;
+            _osettings.PropertyChanged += _osettings_PropertyChanged;
 
             // Validation is switched off while the order's initial state is replayed, so Validate
             // only sets AllowAnalyze and does not set Status or AllowTrade from half-applied

@@ -180,7 +180,7 @@ namespace OrderEntryControls
             // Listeners get the value before the base spin runs, so they can change the increment
             // it will use.
             if (OnUpdateIncrement != null) {
-                OnUpdateIncrement(this, Convert.ToDouble(newValue));
+                OnUpdateIncrement(this, newValue);
             }
             base.OnSpin(e);
         }
@@ -204,7 +204,7 @@ namespace OrderEntryControls
                     // Fired before the increment is read, so a listener may change the increment
                     // used to check this price.
                     if (OnUpdateIncrement != null) {
-                        OnUpdateIncrement(this, Convert.ToDouble(parsedPrice));
+                        OnUpdateIncrement(this, parsedPrice);
                     }
                     double incr = Convert.ToDouble(Properties.Increment);
                     double adjPrice =

@@ -234,7 +234,7 @@ namespace OrderEntryControls.ActivationRulesControl
 
                     ActivationRulesGridItem item = new ActivationRulesGridItem(ticker, double.Parse(price), baseCode, increment);
                     
-                    item.Trigger = (TriggerType)(Enum.Parse(typeof(TriggerType), parenth)); ;
+                    item.Trigger = (TriggerType)Enum.Parse(typeof(TriggerType), parenth);
                     item.RelOperator = Enums.ParseEnumByDesription<RelationalOperator>(op);
 
                     // After each segment, offset points at the separator that followed it in the
