@@ -125,8 +125,7 @@ namespace OrderEntryControls
 
                 bool isExercising = _orderInfo.IsExercising;
 
-                string orderDescr = _orderInfo.OrderDescription;
-                oD.Name = orderDescr;
+                oD.Name = _orderInfo.OrderDescription;
                 oD.Bold = true;
                 // Leg rows are listed only for non-exercise orders. An exercise shows just the
                 // description.

@@ -707,10 +707,9 @@ namespace OrderEntryControls
                 // options to choose one from.
                 if (_oinfo.Legs.Any(li => string.IsNullOrEmpty(li.Symbol)))
                 {
-                    string msg = Resources.CantRoll;
                     if (_oinfo.AllTargetOptions.Count() == 0)
                     {
-                        Status = msg;
+                        Status = Resources.CantRoll;
                         AllowTrade = false;
                         return;
                     }
@@ -1056,10 +1055,8 @@ namespace OrderEntryControls
             switch (field)
             {
                 case "Mid":
-                    double midPrice = (double)val;
                     // Every price is rounded to the order's tick increment before it is stored.
-                    midPrice = midPrice.AdjustPriceToIncrement(_oinfo);
-                    _oinfo.Mid = midPrice;
+                    _oinfo.Mid = ((double)val).AdjustPriceToIncrement(_oinfo);
                     // The first mid tick after an unpin seeds both the limit and stop prices and
                     // then pins them, so later ticks leave the user's prices alone.
                     if (!_oinfo.PricePinned && UseMidPrice)
@@ -1071,9 +1068,7 @@ namespace OrderEntryControls
                     break;
 
                 case "Ask":
-                    double ask = (double)val;
-                    ask = ask.AdjustPriceToIncrement(_oinfo);
-                    _oinfo.Ask = ask;
+                    _oinfo.Ask = ((double)val).AdjustPriceToIncrement(_oinfo);
                     if (!_oinfo.PricePinned && !UseMidPrice)
                     {
                         _oinfo.LimitPrice = _oinfo.Ask;
@@ -1083,15 +1078,11 @@ namespace OrderEntryControls
                     break;
 
                 case "Bid":
-                    double bid = (double)val;
-                    bid = bid.AdjustPriceToIncrement(_oinfo);
-                    _oinfo.Bid = bid;
+                    _oinfo.Bid = ((double)val).AdjustPriceToIncrement(_oinfo);
                     break;
 
                 case "Last":
-                    double last = (double)val;
-                    last = last.AdjustPriceToIncrement(_oinfo);
-                    _oinfo.Last = last;
+                    _oinfo.Last = ((double)val).AdjustPriceToIncrement(_oinfo);
                     break;
 
                 case "MaxReward":

@@ -80,21 +80,20 @@ namespace OrderEntryControls
             if (OrderInfo == null) return;
             // Limit and stop get the same value rounded to the order's increment; which one is
             // written depends on the order type.
-            var limitPrice = MathHelper.AdjustPriceToIncrement(value, OrderInfo);
-            var stopPrice = MathHelper.AdjustPriceToIncrement(value, OrderInfo);
+            var price = MathHelper.AdjustPriceToIncrement(value, OrderInfo);
 
             // MKT and any other order type leave both prices untouched.
             switch (OrderInfo.OrderType)
                 {
                 case "LMT":
-                    OrderInfo.LimitPrice = limitPrice;
+                    OrderInfo.LimitPrice = price;
                     break;
                 case "STL":
-                    OrderInfo.StopPrice = stopPrice;
-                    OrderInfo.LimitPrice = limitPrice;
+                    OrderInfo.StopPrice = price;
+                    OrderInfo.LimitPrice = price;
                     break;
                 case "STP":
-                    OrderInfo.StopPrice = stopPrice;
+                    OrderInfo.StopPrice = price;
                     break;
                 }
             }
@@ -426,9 +425,6 @@ namespace OrderEntryControls
         /// </summary>
         public bool CanEditLegValue(IOrderLegInfo li, string FieldName)
             {
-            var lis = OrderInfo.Legs.ToList();
-            int index = lis.FindIndex(l => l.Equals(li));
-
             switch (FieldName)
                 {
                 case "Quantity":
@@ -472,9 +468,6 @@ namespace OrderEntryControls
         /// </summary>
         public IEnumerable<Object> GetLegValueChoices(IOrderLegInfo li, string FieldName)
             {
-            var lis = OrderInfo.Legs.ToList();
-            int index = lis.FindIndex(l => l.Equals(li));
-
             switch (FieldName)
                 {
                 case "OpenClose":
@@ -493,14 +486,9 @@ namespace OrderEntryControls
                     if (OrderInfo.AllTargetOptions == null) return new List<Object>();
                     // Anonymous date, type and display tuples are distinct by value, so repeated
                     // expirations collapse to one entry.
-                    var dates =
+                    return
                         OrderInfo.AllTargetOptions.Select(
                             oli => new {ExpirationDate = oli.ExpirationDate.Value, ExpiryType = oli.ExpiryType.Value, ExpiryTypeString = oli.ExpiryType.Value.GetDescription()}).Distinct();
-                    if (li != null && li.IsRollTarget && li.RollSource != null && li.RollSource.ExpirationDate.HasValue)
-                        {
-                        return dates;
-                        }
-                    return dates;
 
                 case "StrikePrice":
                     if (OrderInfo.AllTargetOptions == null) return new List<Object>();

@@ -245,8 +245,7 @@ namespace OrderEntryControls
                     // silently and is not snapped to the increment.
                     if ((value is string) && Properties.Formatter
                         .ParsePrice(value.ToString(), out price)) {
-                        value = Convert.ToDecimal(price);
-                        base.EditValue = value;
+                        base.EditValue = Convert.ToDecimal(price);
                     }
                 }
             }
