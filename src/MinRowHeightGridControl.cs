@@ -22,9 +22,8 @@ namespace OrderEntryControls
         public override string ViewName
         {
             get {
-                // Must equal MinRowHeightGridView.MinRowHeightName, or the registered info will
-                // not match the view's name.
-                return "MinRowHeightGridView";
+                // The registered info must match the view's name.
+                return MinRowHeightGridView.MinRowHeightName;
             }
         }
 

@@ -64,7 +64,7 @@ namespace AnalyzerInterface
     /// </summary>
     public class PriceFormatter : IPriceFormatter, IFormatProvider, ICustomFormatter
     {
-        private const string CreditMark = "(CR)";
+        internal const string CreditMark = "(CR)";
 
         public PriceFormatter(string formatString)
         {
@@ -124,7 +124,7 @@ namespace AnalyzerInterface
     {
         public static IPriceFormatter GetPriceFormatterCR()
         {
-            return new PriceFormatter("#,0.00;#,0.00 " + "(CR)");
+            return new PriceFormatter("#,0.00;#,0.00 " + PriceFormatter.CreditMark);
         }
 
         public static IPriceFormatter GetPriceFormatterCR(short baseCode)
