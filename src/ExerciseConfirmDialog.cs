@@ -121,28 +121,28 @@ namespace OrderEntryControls
             {
                 List<RowInformtion> result = new List<RowInformtion>();
 
-                RowInformtion oD = new RowInformtion();
+                RowInformtion descriptionRow = new RowInformtion();
 
                 bool isExercising = _orderInfo.IsExercising;
 
-                oD.Name = _orderInfo.OrderDescription;
-                oD.Bold = true;
+                descriptionRow.Name = _orderInfo.OrderDescription;
+                descriptionRow.Bold = true;
                 // Leg rows are listed only for non-exercise orders. An exercise shows just the
                 // description.
                 if (_orderInfo.Legs != null && !isExercising)
                 {
-                    foreach (var leg in _orderInfo.Legs.Select(LegConfirm))
+                    foreach (var legRow in _orderInfo.Legs.Select(LegConfirm))
                     {
-                        if (oD.Child == null)
+                        if (descriptionRow.Child == null)
                         {
-                            oD.Child = new List<RowInformtion>();
+                            descriptionRow.Child = new List<RowInformtion>();
                         }
-                        leg.Bold = true;
-                        oD.Child.Add(leg);
+                        legRow.Bold = true;
+                        descriptionRow.Child.Add(legRow);
                     }
                 }
 
-                result.Add(oD);
+                result.Add(descriptionRow);
 
                 RowInformtion orderTypeRowInfo = new RowInformtion
                 {
@@ -184,7 +184,7 @@ namespace OrderEntryControls
 
         private RowInformtion LegConfirm(IOrderLegInfo leg)
         {
-            RowInformtion ro = new RowInformtion
+            RowInformtion row = new RowInformtion
             {
                 Name = string.Format("{0} {1} {2} {3} {4}",
                                      Enums.GetDescription(leg.Side),
@@ -201,31 +201,31 @@ namespace OrderEntryControls
                 case Side.Buy:
                     if (leg.OpenClose == PositionOpenClose.Open)
                     {
-                        ro.Name = string.Format("{0} {1} {2}", Resources.Buy2Open,
+                        row.Name = string.Format("{0} {1} {2}", Resources.Buy2Open,
                                                 Math.Abs(leg.Quantity), leg.Description);
                     }
                     else
                         if (leg.OpenClose == PositionOpenClose.Close)
                         {
-                            ro.Name = string.Format("{0} {1} {2}", Resources.Buy2Close,
+                            row.Name = string.Format("{0} {1} {2}", Resources.Buy2Close,
                                                     Math.Abs(leg.Quantity), leg.Description);
                         }
                     break;
                 case Side.Sell:
                     if (leg.OpenClose == PositionOpenClose.Open)
                     {
-                        ro.Name = string.Format("{0} {1} {2}", Resources.Sell2Open,
+                        row.Name = string.Format("{0} {1} {2}", Resources.Sell2Open,
                                                 Math.Abs(leg.Quantity), leg.Description);
                     }
                     else
                         if (leg.OpenClose == PositionOpenClose.Close)
                         {
-                            ro.Name = string.Format("{0} {1} {2}", Resources.Sell2Close,
+                            row.Name = string.Format("{0} {1} {2}", Resources.Sell2Close,
                                                     Math.Abs(leg.Quantity), leg.Description);
                         }
                     break;
             }
-            return ro;
+            return row;
         }
 
         /// <summary>
@@ -309,13 +309,13 @@ namespace OrderEntryControls
                 level++;
                 p = p.ParentNode;
             }
-            foreach (var rr in ri)
+            foreach (var row in ri)
             {
-                var msg = rr.Name;
+                var msg = row.Name;
 
-                if (!string.IsNullOrEmpty(rr.Desc))
+                if (!string.IsNullOrEmpty(row.Desc))
                 {
-                    msg += " : " + rr.Desc;
+                    msg += " : " + row.Desc;
                 }
 
                 // Every row is measured in bold, so bold rows are sure to fit.
@@ -325,15 +325,15 @@ namespace OrderEntryControls
                 // a 150 px child row at level 1 needs 150 + 2*10 = 170 px.
                 treeWidth = Math.Max(treeWidth, (int)(len.Width + (level + 1) * 10));
 
-                var nod = treeList1.AppendNode(new object[]
+                var node = treeList1.AppendNode(new object[]
                 {
                     msg
                 }, parent);
-                nod.Tag = rr.Bold;
+                node.Tag = row.Bold;
 
-                if (rr.Child != null)
+                if (row.Child != null)
                 {
-                    treeWidth = Math.Max(treeWidth, SetData(rr.Child, nod, true));
+                    treeWidth = Math.Max(treeWidth, SetData(row.Child, node, true));
                 }
             }
             bold.Dispose();

@@ -549,29 +549,29 @@ namespace OrderEntryControls
 
         private void leg_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            // Guard against re-entry. Setting pp.Quantity in the Side case raises a Quantity
+            // Guard against re-entry. Setting leg.Quantity in the Side case raises a Quantity
             // change, and this flag stops that change from running a second pass. The flag is
             // reset in finally, even on an early return.
             if (_disableUpdates) return;
             try
             {
                 _disableUpdates = true;
-                IOrderLegInfo pp = sender as IOrderLegInfo;
+                IOrderLegInfo leg = sender as IOrderLegInfo;
                 // The return still passes through finally, so the guard is released.
-                if (pp == null) return;
+                if (leg == null) return;
 
                 IOrderLegInfo opt = null;
                 // Errors are cleared before an edit that looks the option up again. A missing
                 // strike error is set again below if the option still cannot be found.
                 if (e.PropertyName == "ExpirationDate" || e.PropertyName == "StrikePrice" || e.PropertyName == "OptionType")
-                    pp.ClearPropertyErrors();
+                    leg.ClearPropertyErrors();
                 switch (e.PropertyName)
                 {
                     case "Quantity":
                         // Side is derived from the quantity's sign, so -3 becomes (Side)-1 and 0
                         // becomes (Side)0. This relies on the Side enum having those numeric
                         // values.
-                        pp.Side = (Side)Math.Sign(pp.Quantity);
+                        leg.Side = (Side)Math.Sign(leg.Quantity);
                         recalculate();
                         Validate();
                         RebuildSpread(); Subscribe(true, _spread);
@@ -580,19 +580,19 @@ namespace OrderEntryControls
                     case "ExpirationDate":  
                         // A change of expiry, strike or option type that finds no option marks
                         // the strike as invalid and clears the symbol.
-                        opt = findOption(pp);
+                        opt = findOption(leg);
                         if (opt == null)
                         {
-                            pp.SetPropertyError("StrikePrice", "Invalid Strike Price");
-                            pp.Symbol = null;
-                            pp.ExpiryType = null;
+                            leg.SetPropertyError("StrikePrice", "Invalid Strike Price");
+                            leg.Symbol = null;
+                            leg.ExpiryType = null;
                             OrderMarketDataProvider.Clear();
                         }
                         else
                         {
-                            pp.Symbol = opt.Symbol;
-                            pp.ExpiryType = opt.ExpiryType;
-                            pp.ContractSize = opt.ContractSize;
+                            leg.Symbol = opt.Symbol;
+                            leg.ExpiryType = opt.ExpiryType;
+                            leg.ContractSize = opt.ContractSize;
                             // The price is reset because the instrument changed, so the next tick
                             // sets the limit and stop prices again.
                             Subscribe(true);
@@ -604,19 +604,19 @@ namespace OrderEntryControls
 
                     case "StrikePrice":
                     case "OptionType":
-                        opt = findOption(pp);
+                        opt = findOption(leg);
                         if (opt == null)
                         {
-                            pp.SetPropertyError("StrikePrice", "Invalid Strike Price");
-                            pp.Symbol = null;
-                            pp.ExpiryType = null;
+                            leg.SetPropertyError("StrikePrice", "Invalid Strike Price");
+                            leg.Symbol = null;
+                            leg.ExpiryType = null;
                             OrderMarketDataProvider.Clear();
                         }
                         else
                         {
-                            pp.Symbol = opt.Symbol;
-                            pp.ExpiryType = opt.ExpiryType;
-                            pp.ContractSize = opt.ContractSize;
+                            leg.Symbol = opt.Symbol;
+                            leg.ExpiryType = opt.ExpiryType;
+                            leg.ContractSize = opt.ContractSize;
                             Subscribe(true);
                         }
 
@@ -629,7 +629,7 @@ namespace OrderEntryControls
                         OrderMarketDataProvider.Clear();
                         // The quantity's size is kept and its sign follows the new side, so 5 lots
                         // become -5 when switched to a sell.
-                        pp.Quantity = Enums.Sign(pp.Side) * (Math.Abs(pp.Quantity));
+                        leg.Quantity = Enums.Sign(leg.Side) * (Math.Abs(leg.Quantity));
                         RebuildSpread(); Subscribe(true, _spread);
                         Validate();
                         break;

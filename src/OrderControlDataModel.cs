@@ -98,9 +98,9 @@ namespace OrderEntryControls
                 }
             }
 
-        private void vm_OnClearOrder(object sender, IOrderInfo spread)
+        private void vm_OnClearOrder(object sender, IOrderInfo orderInfo)
             {
-            if (ClearOrder != null) ClearOrder(this, spread);
+            if (ClearOrder != null) ClearOrder(this, orderInfo);
             }
 
         private void ClearActivationRules()
@@ -279,36 +279,36 @@ namespace OrderEntryControls
                 var account = new RowInformtion { Name = Properties.Resources.Account, Desc = AccountStringToShow(_orderInfo.Account) };
                 rows.Add(account);
 
-                bool showCredit = false;
-                bool showDebit = false;
+                bool showRewardAndRisk = false;
+                bool showClosingPL = false;
 
                 // Roll shows both groups, Close shows only estimated closing P/L, and every other
                 // action shows only reward and risk.
                 if (_viewModel.DataModel.OrderInfo.PositionAction == PositionActionType.Roll)
                     {
-                    showCredit = showDebit = true;
+                    showRewardAndRisk = showClosingPL = true;
                     }
                 else if (_viewModel.DataModel.OrderInfo.PositionAction == PositionActionType.Close)
                     {
-                    showDebit = true;
+                    showClosingPL = true;
                     }
                 else
                     {
-                    showCredit = true;
+                    showRewardAndRisk = true;
                     }
 
-                if (showDebit)
+                if (showClosingPL)
                     {
                     if (_orderInfo.EstimatedClosingPL != null)
                         {
                         var strvalue = FormattersFactory.GetPriceFormatterPlusMinus().FormatPrice(_orderInfo.EstimatedClosingPL.Value);
 
-                        var reward = new RowInformtion { Name = Properties.Resources.EstimatedClosingPL, Desc = strvalue };
-                        rows.Add(reward);
+                        var closingPL = new RowInformtion { Name = Properties.Resources.EstimatedClosingPL, Desc = strvalue };
+                        rows.Add(closingPL);
                         }
                     }
 
-                if (showCredit)
+                if (showRewardAndRisk)
                     {
                     // Risk is shown only when a reward exists; a non-double value falls back to
                     // its ToString text.

@@ -137,19 +137,19 @@ namespace OrderEntryControls
         internal event OnClearOrder OnClearOrder;
         internal event OnSpreadControlPrice OnNewPrice;
 
-        private void ClearOrder(object sender, IOrderInfo spread)
+        private void ClearOrder(object sender, IOrderInfo orderInfo)
             {
             if (OnClearOrder != null)
                 {
-                OnClearOrder(this, spread);
+                OnClearOrder(this, orderInfo);
                 }
             }
 
-        private void PlaceOrder(object sender, IOrderInfo spread, bool batch)
+        private void PlaceOrder(object sender, IOrderInfo orderInfo, bool batch)
             {
             if (OnPlaceOrder != null)
                 {
-                OnPlaceOrder(this, spread, batch);
+                OnPlaceOrder(this, orderInfo, batch);
                 }
             }
 

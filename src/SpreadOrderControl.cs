@@ -180,10 +180,10 @@ namespace OrderEntryControls
         /// </summary>
         private void DeleteLegRow( GridView view, int RowHandle )
         {
-            IOrderLegInfo order = ( view.GetRow( view.FocusedRowHandle ) ) as IOrderLegInfo;
-            if( order == null ) return;
+            IOrderLegInfo leg = ( view.GetRow( view.FocusedRowHandle ) ) as IOrderLegInfo;
+            if( leg == null ) return;
 
-            ViewModel.DataModel.DeleteLegRow( order );
+            ViewModel.DataModel.DeleteLegRow( leg );
         }
 
         /// <summary>
@@ -302,12 +302,12 @@ namespace OrderEntryControls
         {
             GridView view = sender as GridView;
             if( view == null ) return;
-            IOrderLegInfo order = ( view.GetRow( e.RowHandle ) ) as IOrderLegInfo;
-            if( order == null ) return;
+            IOrderLegInfo leg = ( view.GetRow( e.RowHandle ) ) as IOrderLegInfo;
+            if( leg == null ) return;
 
             if( e.Column.FieldName == colAction.FieldName )
             {
-                switch( order.Side )
+                switch( leg.Side )
                 {
                     case Side.Buy:
                     case Side.BuyToCover:
@@ -356,13 +356,13 @@ namespace OrderEntryControls
         private void LegsView_ShowingEditor( object sender, CancelEventArgs e )
         {
             GridView view = sender as GridView;
-            IOrderLegInfo order = ( view.GetRow( view.FocusedRowHandle ) ) as IOrderLegInfo;
+            IOrderLegInfo leg = ( view.GetRow( view.FocusedRowHandle ) ) as IOrderLegInfo;
 
-            if( order == null ) return;
+            if( leg == null ) return;
 
             string field = view.FocusedColumn.FieldName;
 
-            if( !ViewModel.DataModel.CanEditLegValue( order, field ) )
+            if( !ViewModel.DataModel.CanEditLegValue( leg, field ) )
             {
                 e.Cancel = true;
                 return;
@@ -371,11 +371,11 @@ namespace OrderEntryControls
             switch( field )
             {
                 case "ExpirationDate":
-                    IEnumerable<object> choices = ViewModel.DataModel.GetLegValueChoices( order, field );
+                    IEnumerable<object> choices = ViewModel.DataModel.GetLegValueChoices( leg, field );
                     ri_lkpExpiration.DataSource = choices;
                     break;
                 case "StrikePrice":
-                    IEnumerable<object> strikeChoices = ViewModel.DataModel.GetLegValueChoices( order, field );
+                    IEnumerable<object> strikeChoices = ViewModel.DataModel.GetLegValueChoices( leg, field );
                     ri_cbStrike.Items.Clear();
                     ri_cbStrike.Items.AddRange( strikeChoices.ToArray() );
                     break;
@@ -400,12 +400,12 @@ namespace OrderEntryControls
         private void LegsView_CustomRowCellEdit( object sender, CustomRowCellEditEventArgs e )
         {
             GridView view = sender as GridView;
-            IOrderLegInfo order = ( view.GetRow( e.RowHandle ) ) as IOrderLegInfo;
-            if( order == null ) return;
+            IOrderLegInfo leg = ( view.GetRow( e.RowHandle ) ) as IOrderLegInfo;
+            if( leg == null ) return;
 
             string field = e.Column.FieldName;
 
-            if( !ViewModel.DataModel.CanEditLegValue( order, field ) )
+            if( !ViewModel.DataModel.CanEditLegValue( leg, field ) )
             {
                 e.RepositoryItem = ri_BlankEditor;
             }
@@ -625,9 +625,9 @@ namespace OrderEntryControls
             + columnPanelHeight
             + viewInfo.ViewRects.Footer.Height;
         }
-        public void SetPlaceOrderColor( Color col1 )
+        public void SetPlaceOrderColor( Color color )
         {
-            layoutControlItemPlaceOrder.AppearanceItemCaption.ForeColor = col1;
+            layoutControlItemPlaceOrder.AppearanceItemCaption.ForeColor = color;
         }
 
         public void ShowAlias( bool bShow )

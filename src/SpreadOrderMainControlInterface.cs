@@ -14,7 +14,7 @@ namespace OrderEntryControls
     {
         void BindOrderSettings();
         void BindOrderInfo();
-        void SetPlaceOrderColor(Color col1);
+        void SetPlaceOrderColor(Color color);
         void ShowAlias(bool bShow);
         void ShowQuantityMultiplier(bool bShow);
         /// <summary>
