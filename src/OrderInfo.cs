@@ -13,7 +13,7 @@ namespace OrderEntryControls
     public class OrderInfo : NotifyPropertyChangeImpl, IOrderInfo
     {
         private string	_orderID;
-        private Side 		_side;
+        private Side 		_spreadSide;
         private double	_bid;
         private double	_ask;
         private double	_last;
@@ -34,14 +34,14 @@ namespace OrderEntryControls
         /// </summary>
         private DateTime _durationDate = DateTime.Now;
 		private	string _account;
-		private string _name;
+		private string _spreadName;
 		private string _spreadDescription;
         private string _orderType;
 		private BindingList<IOrderLegInfo> _legs = new BindingList<IOrderLegInfo>(); 
         private string _activationRule;
         private DateTime? _activationTime;
         private DateTime? _activationEndTime;
-        private int	 _qty;
+        private int	 _quantityMultiplier;
         private PositionActionType _actionType = PositionActionType.Open;
 		private double _estimatedPrice;
 		private double _estimatedCost;
@@ -166,14 +166,14 @@ namespace OrderEntryControls
 
 		public Side SpreadSide
 		{
-			get { return _side; }
+			get { return _spreadSide; }
 
 			set
 			{
-				if (_side == value)
+				if (_spreadSide == value)
 					return;
 
-				_side = value;
+				_spreadSide = value;
 				RaisePropertyChanged("SpreadSide");
 			}
 		}
@@ -392,14 +392,14 @@ namespace OrderEntryControls
 
 		public string SpreadName
 		{
-			get { return _name; }
+			get { return _spreadName; }
 
 			set
 			{
-				if (_name == value)
+				if (_spreadName == value)
 					return;
 
-				_name = value;
+				_spreadName = value;
 				RaisePropertyChanged("SpreadName");
 			}
 		}
@@ -472,14 +472,14 @@ namespace OrderEntryControls
 
 		public int QuantityMultiplier
 		{
-			get { return _qty; }
+			get { return _quantityMultiplier; }
 
 			set
 			{
-				if (_qty == value)
+				if (_quantityMultiplier == value)
 					return;
 
-				_qty = value;
+				_quantityMultiplier = value;
 				RaisePropertyChanged("QuantityMultiplier");
 				RaisePropertyChanged("OrderDescription");
 			}
